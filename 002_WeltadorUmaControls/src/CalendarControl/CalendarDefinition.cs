@@ -217,9 +217,7 @@ namespace Weltador.Uma.Controls.CalendarControl
                 }
 
                 // The bounds are whole months, so 15 March is accepted in a March to May calendar.
-                // Dates are not normalised, so a time part after midnight on EndDate fails this
-                // check.
-                if (selectedDates.Any(i => i < StartDate) || selectedDates.Any(i => i > EndDate))
+                if (selectedDates.Any(i => i < StartDate) || selectedDates.Any(i => i.Date > EndDate))
                 {
                     throw new ArgumentException("A Selected date is out of range");
                 }
@@ -397,7 +395,7 @@ namespace Weltador.Uma.Controls.CalendarControl
             {
                 // offsetOfLeadingDays is how many grid cells come before the 1st. For example, a
                 // month starting on Wednesday with weeks starting on Monday gives 2.
-                var offsetOfLeadingDays = month.Days.First().DayOfWeek.ToCalendarDayOfWeek(CalendarStartDayOfWeek).OffsetFrom(CalendarStartDayOfWeek);
+                var offsetOfLeadingDays = (int)month.Days.First().DayOfWeek.ToCalendarDayOfWeek(CalendarStartDayOfWeek);
                 var previousMonth = index == 0 ? null : AllMonths.Skip(index - 1).FirstOrDefault();
                 if (offsetOfLeadingDays > 0)
                 {
@@ -436,10 +434,8 @@ namespace Weltador.Uma.Controls.CalendarControl
         {
             var allWeekDays = new DateTime[7];
             var now = DateTime.Now.Date;
-            // Gives the start of the week containing today. When CalendarStartDayOfWeek is later
-            // in the week than today, this lands after today, for example a Monday start on a
-            // Sunday.
-            var startOfCurrentWeek = now.AddDays((int)CalendarStartDayOfWeek - (int)now.DayOfWeek);
+            // Gives the start of the week containing today.
+            var startOfCurrentWeek = now.AddDays(-(int)now.DayOfWeek.ToCalendarDayOfWeek(CalendarStartDayOfWeek));
             for (var i = 0; i < 7; i++)
             {
                 allWeekDays[i] = startOfCurrentWeek.AddDays(i);
