@@ -9,6 +9,7 @@ using System.Linq;
 using Weltador.Uma.Controls;
 using Weltador.Uma.Controls.Calendar;
 using Weltador.Uma.Controls.Calendar.Android;
+using CalendarControl = Weltador.Uma.Controls.CalendarControl;
 
 namespace com.weltatro.timetracker10.android.Control
 {

@@ -162,7 +162,7 @@ namespace com.weltatro.timetracker10.android.Controls
             _iconStatus = new ProportionalCharacterIcon(context)
             {
                 Color = Android.Graphics.Color.White,
-                Style = ProportionalCharacterIcon.DisplayStyle.BackgroundCircle
+                Style = ProportionalCharacterIcon.DisplayStyle.Round
             };
 			AddDetailView(_iconStatus);
 
