@@ -24,7 +24,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
 
         CalendarMonth _currentMonth;
         private Color _textColor;
-        private VerticalAlignment _alignment = VerticalAlignment.Center;
+        private Calendar.VerticalAlignment _alignment = Calendar.VerticalAlignment.Center;
 
         public CalendarMonthDaysControl(Context context) : base(context)
         {
@@ -61,7 +61,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
 
         public CalendarVM ParentVm { get; set; }
        
-        public VerticalAlignment Alignment
+        public Calendar.VerticalAlignment Alignment
         {
             get { return _alignment; }
             set

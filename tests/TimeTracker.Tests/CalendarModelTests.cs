@@ -3,6 +3,9 @@ using System.Linq;
 using Weltador.Uma.Controls.CalendarControl;
 using Xunit;
 
+// The app keeps static state (Resolver, the device, the app parameters), so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TimeTracker.Tests
 {
     /// <summary>

@@ -89,9 +89,8 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
                     view = new SummaryPanelContainer(parent.Context);
                 }
 
-                // The trailing label is built and its value set only when the recycled container
-                // has no trailing view yet, so a reused row keeps the quantity of the item it was
-                // first built for.
+                // The trailing label is built only when the recycled container has no trailing
+                // view yet; its value is set below for every item bound to the row.
                 var hours_cv = view.TrailingView as ContentView;
                 if (hours_cv == null)
                 {
@@ -107,6 +106,7 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
                     hours_cv.Content = hours_dl;
                     view.TrailingView = hours_cv;
                 }
+                ((com.weltatro.timetracker10.android.Controls.NullableDoubleLabel)hours_cv.Content).Value = item.WorkOrderTransaction.Quantity;
 
                 view.SummaryPanel.DataContext = item;
                 view.SummaryPanel.SummaryDef = SummaryDef;

@@ -1,0 +1,12 @@
+namespace TimeTracker.Data
+{
+    /// <summary>
+    /// Kind of a clocking interval.
+    /// </summary>
+    public enum ClockingTimeType
+    {
+        Work,
+        Lunch,
+        Absence
+    }
+}

@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Linq;
+using TimeTracker.Data;
+
+namespace TimeTracker.Core.Parameters
+{
+    /// <summary>
+    /// Opens the clocking form for one day or, for an absence, for all selected days at once. A
+    /// null ClockingRow means a new clocking.
+    /// </summary>
+    public class ClockingParameters
+    {
+        /// <summary>
+        /// The producers use the long names and the form switches on the short ones; each short
+        /// name stands for its long name.
+        /// </summary>
+        public enum ClockingType
+        {
+            ClockIn,
+            ClockOut,
+            ClockLunch,
+            Absence,
+            EditClockingIntervals,
+            In = ClockIn,
+            Out = ClockOut,
+            Lunch = ClockLunch,
+            Other = Absence,
+            Edit = EditClockingIntervals
+        }
+
+        public ClockingParameters(DayVM vm) : this(new[] { vm })
+        {
+        }
+
+        public ClockingParameters(IEnumerable<DayVM> days)
+        {
+            Days = days.ToList();
+        }
+
+        /// <summary>
+        /// The days the clocking is for (one, except for an absence over the selected days).
+        /// </summary>
+        public IList<DayVM> Days { get; private set; }
+
+        /// <summary>
+        /// The first (or only) day.
+        /// </summary>
+        public DayVM VM => Days.FirstOrDefault();
+
+        public ClockingType Type { get; set; }
+
+        public TimePersDiaryClockingRow ClockingRow { get; set; }
+    }
+}

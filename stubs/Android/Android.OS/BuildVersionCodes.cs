@@ -1,0 +1,20 @@
+// Stand-in for Android.OS.BuildVersionCodes (Android host API)
+namespace Android.OS
+{
+    /// <summary>
+    /// API levels.
+    /// </summary>
+    public enum BuildVersionCodes
+    {
+        Kitkat = 19,
+        Lollipop = 21,
+        LollipopMr1 = 22,
+        M = 23,
+        N = 24,
+        NMr1 = 25,
+        O = 26,
+        OMr1 = 27,
+        P = 28,
+        Q = 29
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for Android.Text.TextChangedEventArgs (Android host API)
+using System;
+using System.Collections.Generic;
+
+namespace Android.Text
+{
+    /// <summary>
+    /// Arguments of TextView.TextChanged.
+    /// </summary>
+    public class TextChangedEventArgs : EventArgs
+    {
+        public TextChangedEventArgs(IEnumerable<char> text, int start, int before, int after)
+        {
+            Text = text;
+            Start = start;
+            BeforeCount = before;
+            AfterCount = after;
+        }
+
+        public IEnumerable<char> Text { get; }
+
+        public int Start { get; }
+
+        public int BeforeCount { get; }
+
+        public int AfterCount { get; }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for Android.Widget.IListAdapter (Android host API)
+namespace Android.Widget
+{
+    /// <summary>
+    /// An adapter for lists.
+    /// </summary>
+    public interface IListAdapter : IAdapter
+    {
+        bool AreAllItemsEnabled();
+
+        bool IsEnabled(int position);
+    }
+}
