@@ -20,11 +20,21 @@ namespace TimeTracker.Core.Services
         }
 
         /// <summary>
-        /// The settings of the running app, read from the environment on first use.
+        /// The settings of the running app, read from the environment on first use unless set.
         /// </summary>
-        public static AppDataSettings Current => _current ?? (_current = new AppDataSettings(
-            Environment.GetEnvironmentVariable("TIMETRACKER_SERVER") ?? "http://127.0.0.1:5080/",
-            Environment.GetEnvironmentVariable("TIMETRACKER_DATA") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TimeTracker")));
+        public static AppDataSettings Current
+        {
+            get
+            {
+                return _current ?? (_current = new AppDataSettings(
+                    Environment.GetEnvironmentVariable("TIMETRACKER_SERVER") ?? "http://127.0.0.1:5080/",
+                    Environment.GetEnvironmentVariable("TIMETRACKER_DATA") ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "TimeTracker")));
+            }
+            set
+            {
+                _current = value;
+            }
+        }
 
         public string ServerUrl { get; set; }
 

@@ -23,25 +23,18 @@ namespace TimeTracker.Tests
     [Collection("Database")]
     public class DataSyncTests : IDisposable
     {
-        private readonly TimeTrackerServer.Server _server;
+        private readonly TestServer _server = new TestServer();
         private readonly string _url;
         private readonly List<string> _folders = new List<string>();
 
         public DataSyncTests()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            _url = $"http://127.0.0.1:{port}/";
-            _server = new TimeTrackerServer.Server(port);
-            _server.Start();
+            _url = _server.Url;
         }
 
         public void Dispose()
         {
-            _server.Stop();
-            SqliteConnection.ClearAllPools();
+            _server.Dispose();
             _folders.ForEach(f => Directory.Delete(f, true));
         }
 
@@ -113,7 +106,7 @@ namespace TimeTracker.Tests
             data.Insert(clocking);
             var events = new List<SyncEventArgs>();
             sync.SyncEvent += (s, e) => events.Add(e);
-            _server.Stop();
+            _server.Dispose();
 
             Assert.False(await sync.SyncAsync());
 

@@ -22,25 +22,18 @@ namespace TimeTracker.Tests
     /// </summary>
     public class SessionTests : IDisposable
     {
-        private readonly TimeTrackerServer.Server _server;
+        private readonly TestServer _server = new TestServer();
         private readonly string _url;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "tt-session-" + Guid.NewGuid().ToString("N"));
 
         public SessionTests()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            _url = $"http://127.0.0.1:{port}/";
-            _server = new TimeTrackerServer.Server(port);
-            _server.Start();
+            _url = _server.Url;
         }
 
         public void Dispose()
         {
-            _server.Stop();
-            SqliteConnection.ClearAllPools();
+            _server.Dispose();
             if (Directory.Exists(_folder))
             {
                 Directory.Delete(_folder, true);
@@ -94,6 +87,10 @@ namespace TimeTracker.Tests
             app.AskedWith = null;
             Assert.Null(await app.LoginAsync(_url, "ben", "ben456"));
             Assert.Null(app.AskedWith);
+            while (app.SyncService.IsSyncing)
+            {
+                await Task.Delay(50);
+            }
         }
 
         [Fact]
