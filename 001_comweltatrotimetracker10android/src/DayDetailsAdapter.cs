@@ -45,7 +45,8 @@ namespace com.weltatro.timetracker10.android
                 // day fetched. Lookups still use _startDate, so the page offsets do not drift.
                 VM = VM.Parent.GetProjectHoursVm((TimeTrackerDay) day);
             }
-            return DayDetails.NewInstance(VM);
+            // A day outside the calendar range gets an empty page, not the last built day's details.
+            return day != default(CalendarDay) ? DayDetails.NewInstance(VM) : new Android.Support.V4.App.Fragment();
         }
     }
 }

@@ -76,9 +76,8 @@ namespace com.weltatro.timetracker10.android
                     if (editableRow != null)
                     {
                         SyncState = editableRow.SyncState;
-                        // Writes the field rather than Deleted, so no strike-through is applied
-                        // here; SetDeletedTextStriker has to run for the display to follow.
-                        _deleted = VM.IsPendingDelete((Weltador.Uma.Data.RowBase)DataRow);
+                        // Through Deleted, so a row pending deletion is struck through.
+                        Deleted = VM.IsPendingDelete((Weltador.Uma.Data.RowBase)DataRow);
                     }
                     else
                     {

@@ -120,7 +120,8 @@ namespace TimeTrackerServer
             {
                 return $"Rows of type {table} cannot be edited.";
             }
-            if (rowId >= EmployeeData.CalculatedIdBase)
+            // A created row's RowId is only the phone's own number for it, never a calculated result's.
+            if (operation != "Created" && rowId >= EmployeeData.CalculatedIdBase)
             {
                 return "Results of a day with clockings are calculated from its intervals and cannot be changed.";
             }
