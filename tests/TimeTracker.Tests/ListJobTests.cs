@@ -1,0 +1,199 @@
+using System;
+using System.Linq;
+using Android.Host;
+using TimeTracker.Core.Data;
+using TimeTracker.Core.Interfaces;
+using TimeTracker.Data;
+using Weltador.Uma.Controls.Calendar.Android;
+using Weltador.Uma.Framework;
+using Xunit;
+
+namespace TimeTracker.Tests
+{
+    /// <summary>
+    /// The list jobs of the app signed in as anna, run in the device as a user runs them: project
+    /// hours, work-order hours, day balances, absence requests, absence limits and the list layout designer.
+    /// </summary>
+    public class ListJobTests
+    {
+        [Fact]
+        public void ProjectHoursListShowsTheDaySwipesAddsAndDeletes()
+        {
+            using var app = new AppDevice();
+            app.SignIn();
+            var day = SelectWorkDay(app.Device, 1);
+            app.Device.Tap("Project time");
+            Assert.Equal("ProjectHoursList", app.Device.CurrentActivity.GetType().Name);
+            var screen = app.Device.Screen();
+            Assert.True(screen.IndexOf("P100 Website relaunch") < screen.IndexOf("P200 Mobile app"), screen);
+            Assert.Contains("[drawn: 4.00]", screen);
+
+            app.Device.Swipe("Details", "left");
+            Assert.DoesNotContain("Website relaunch", app.Device.Screen());
+            app.Device.Swipe("Details", "right");
+            Assert.Contains("Website relaunch", app.Device.Screen());
+
+            app.Device.Menu("ic_add");
+            app.Device.Tap("Project");
+            app.Device.Pick("Internal training");
+            app.Device.Type("Activity", "Review");
+            app.Device.Type("Hours", "1.5");
+            app.Device.Menu("Save");
+            Assert.True(app.Device.WaitUntil(() => app.Device.Screen().Contains("Review")), app.Device.Screen());
+
+            app.Device.Tap("Design");
+            app.Device.Tap("DeleteCommandButton");
+            Assert.True(app.Device.WaitUntil(() => !app.Device.Screen().Contains("Website relaunch")), app.Device.Screen());
+            Assert.Equal("ProjectHoursList", app.Device.CurrentActivity.GetType().Name);
+            Assert.Equal(new[] { "Testing", "Review" }, Data().GetForDay<ProjectTransactionRow>(day).Select(r => r.Activity));
+        }
+
+        [Fact]
+        public void WorkOrderHoursListFromDayDetailsShowsEachRowsHoursAddsAndDeletes()
+        {
+            using var app = new AppDevice();
+            app.SignIn();
+            var day = SelectWorkDay(app.Device, 1);
+            app.Device.Menu("contextmenu_icon");
+            app.Device.Pick("Show details of a selected day");
+            app.Device.Tap(app.Device.Views.SkipWhile(v => (v as Android.Widget.TextView)?.Text != "Billable Hours").First(v => (v as Android.Widget.TextView)?.Text == "»"));
+            app.Device.Tap("Work order");
+            Assert.Equal("WorkOrderHoursList", app.Device.CurrentActivity.GetType().Name);
+            Assert.Contains("WO-1001 Repair cooling unit, Main Street 5", app.Device.Screen());
+            Assert.Contains("[drawn: 1.50]", app.Device.Screen());
+
+            // w-2 is the day before, or the Friday before a Monday.
+            for (var i = 0; i < 3 && !app.Device.Screen().Contains("WO-1002"); i++)
+            {
+                app.Device.Swipe("lvWorkOrderHoursList", "right");
+            }
+            Assert.Contains("[drawn: 2.00]", app.Device.Screen());
+            Assert.DoesNotContain("[drawn: 1.50]", app.Device.Screen());
+
+            app.Device.Menu("icons8_plus_filled_50");
+            app.Device.Tap("Work order");
+            app.Device.Pick("Install meter, Park Avenue 3");
+            app.Device.Type("Hours", "2.5");
+            app.Device.Menu("Save");
+            Assert.True(app.Device.WaitUntil(() => app.Device.Screen().Contains("WO-1003")), app.Device.Screen());
+
+            app.Device.Tap("WO-1002 Annual service, Harbour Road 12");
+            app.Device.Tap("DeleteCommandButton");
+            Assert.True(app.Device.WaitUntil(() => !app.Device.Screen().Contains("WO-1002")), app.Device.Screen());
+            Assert.Equal("WorkOrderHoursList", app.Device.CurrentActivity.GetType().Name);
+        }
+
+        [Fact]
+        public void DayBalancesShowTheDaysLinesAndASwipeChangesDay()
+        {
+            using var app = new AppDevice();
+            app.SignIn();
+            var day = SelectWorkDay(app.Device, 1);
+            app.Device.Menu("contextmenu_icon");
+            app.Device.Pick("Show my balances");
+            Assert.Equal("DayBalances", app.Device.CurrentActivity.GetType().Name);
+            var screen = app.Device.Screen();
+            Assert.Contains($"{day:dddd}, {day.Day} ", screen);
+            foreach (var balance in Data().GetForDay<TimeBalanceValueRow>(day))
+            {
+                Assert.Contains($"\"{balance.BalanceDescription}\"\n  TextView \"{balance.BalanceValue:0.00}\"", screen);
+            }
+
+            app.Device.Swipe("mainLayout", "right");
+            Assert.Contains($"{day.AddDays(-1):dddd}, {day.AddDays(-1).Day} ", app.Device.Screen());
+        }
+
+        [Fact]
+        public void AbsenceRequestListShowsBadgesAddsAndDeletes()
+        {
+            using var app = new AppDevice();
+            app.SignIn();
+            app.Device.Menu("contextmenu_icon");
+            app.Device.Pick("Show all absence requests");
+            Assert.Equal("AbsenceRequestList", app.Device.CurrentActivity.GetType().Name);
+            var screen = app.Device.Screen();
+            foreach (var status in new[] { "Cancelled", "Registered", "Submitted", "Rejected", "Approved" })
+            {
+                Assert.Contains($"\"{status}\"", screen);
+            }
+
+            app.Device.Menu("ic_add");
+            app.Device.Type("From", DateTime.Today.AddDays(70).ToString("yyyy-MM-dd"));
+            app.Device.Type("To", DateTime.Today.AddDays(71).ToString("yyyy-MM-dd"));
+            app.Device.Tap("Absence type");
+            app.Device.Pick("Sickness");
+            app.Device.Menu("Save");
+            Assert.True(app.Device.WaitUntil(() => app.Device.Screen().Contains("\"Synchronizing\"")), app.Device.Screen());
+            Assert.Equal(6, Data().GetAll<HolidayRequestRow>().Count);
+
+            app.Device.Tap("Sickness");
+            app.Device.Tap("DeleteCommandButton");
+            Assert.True(app.Device.WaitUntil(() => !app.Device.Screen().Contains("Sickness")), app.Device.Screen());
+            Assert.Equal(5, Data().GetAll<HolidayRequestRow>().Count);
+        }
+
+        [Fact]
+        public void AbsenceLimitsShowTheLimitsTable()
+        {
+            using var app = new AppDevice();
+            app.SignIn();
+            app.Device.Menu("contextmenu_icon");
+            app.Device.Pick("Show my absence limits");
+            Assert.Equal("ViewAbsenceLimits", app.Device.CurrentActivity.GetType().Name);
+            var screen = app.Device.Screen();
+            Assert.Contains("CellView \"Remaining\"", screen);
+            foreach (var limit in Data().GetAll<AbsenceLimitRow>())
+            {
+                Assert.Contains($"CellView \"{limit.AbsenceTypeName}\"\n  CellView \"{limit.Entitlement}\"\n  CellView \"{limit.Approved}\"\n  CellView \"{limit.Requested}\"\n  CellView \"{limit.Remaining}\"", screen);
+            }
+        }
+
+        [Fact]
+        public void LayoutDesignerShowsVariantsAndTheChosenOneIsUsed()
+        {
+            using var app = new AppDevice();
+            app.SignIn();
+            app.Device.Menu("contextmenu_icon");
+            app.Device.Pick("Show all absence requests");
+            app.Device.Menu("Layout");
+            Assert.Contains("Button* \"Wide\"", app.Device.Screen());
+            app.Device.Back();
+            Assert.DoesNotContain("Kindergarten closed", app.Device.Screen());
+
+            app.Device.Menu("Layout");
+            app.Device.Tap("Wide");
+            Assert.Equal("AbsenceRequestList", app.Device.CurrentActivity.GetType().Name);
+            Assert.Contains("Kindergarten closed", app.Device.Screen());
+        }
+
+        /// <summary>
+        /// Selects on Home the working day that lies the given number of working days before the
+        /// last working day up to today (the seed's w-n), and returns it.
+        /// </summary>
+        private static DateTime SelectWorkDay(Device device, int back)
+        {
+            var day = DateTime.Today;
+            for (var n = -1; n < back; n++)
+            {
+                day = n < 0 ? day.AddDays(1) : day;
+                do
+                {
+                    day = day.AddDays(-1);
+                }
+                while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday);
+            }
+            if (day.Month != DateTime.Today.Month)
+            {
+                device.Tap("◀︎");
+            }
+            var cell = device.Views.OfType<CalendarDayControl>().First(c => c.IsInCurrentMonth && c.Day.Date == day);
+            if (!cell.Day.Selected)
+            {
+                device.Tap(cell);
+            }
+            return day;
+        }
+
+        private static AppDataContext Data() => Resolver.Resolve<IAppsDataContextProvider>().CreateDataContext();
+    }
+}
