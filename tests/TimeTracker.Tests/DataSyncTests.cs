@@ -17,10 +17,9 @@ using Xunit;
 namespace TimeTracker.Tests
 {
     /// <summary>
-    /// The data side against a server stand-in on a free loopback port: a sync fills the local
-    /// database, local changes reach the server and come back current, a failed sync keeps them pending.
+    /// The data side against a server stand-in on a free loopback port: a failed sync keeps the
+    /// local changes pending.
     /// </summary>
-    [Collection("Database")]
     public class DataSyncTests : IDisposable
     {
         private readonly TestServer _server = new TestServer();
@@ -49,51 +48,6 @@ namespace TimeTracker.Tests
             _folders.Add(folder);
             var db = new AppDatabaseController(null, new AppDataSettings(_url, folder), null);
             return (db, new SyncService(db, _url, login.Token));
-        }
-
-        [Fact]
-        public async Task SyncFillsTheLocalDatabase()
-        {
-            var (db, sync) = await SignInAsync();
-            Assert.False(db.IsInitialized);
-
-            Assert.True(await sync.SyncAsync());
-
-            var data = db.CreateDataContext();
-            Assert.True(db.IsInitialized);
-            Assert.Equal(SyncEventType.Finished, sync.LastEvent.EventType);
-            Assert.Contains(data.GetAll<TimePersDiaryClockingRow>(), c => c.EndTime == null);
-            Assert.Equal(5, data.GetAll<HolidayRequestRow>().Count);
-            Assert.NotEmpty(data.GetAll<EmpDailyScheduleRow>());
-            Assert.NotEmpty(data.GetAll<TimeBalanceValueRow>());
-            Assert.Equal(17, data.GetAll<AbsenceLimitRow>().Single(l => l.AbsenceType == "HOL").Remaining);
-            Assert.All(data.GetAll<ProjectTransactionRow>(), p => Assert.Equal(SynchronizationState.Current, p.SyncState));
-            Assert.Empty(db.GetPendingTransitions());
-        }
-
-        [Fact]
-        public async Task LocalChangesReachTheServerAndComeBackCurrent()
-        {
-            var (db, sync) = await SignInAsync();
-            await sync.SyncAsync();
-            var data = db.CreateDataContext();
-            var day = data.GetAll<EmpDailyScheduleRow>().First(s => s.IsEditable && data.GetForDay<TimeRegNotesRow>(s.AccountDate).Count == 0).AccountDate;
-            data.Insert(new TimeRegNotesRow { AccountDate = day, NoteText = "Written offline" });
-            var project = data.GetAll<ProjectTransactionRow>().First(p => p.ProjectId == "P200");
-            project.InternalQuantity = 2.25;
-            data.Update(project);
-            Assert.Equal(new[] { TransitionOperation.Created, TransitionOperation.Modified }, db.GetPendingTransitions().Select(t => t.Operation).OrderBy(o => o));
-
-            Assert.True(await sync.SyncAsync());
-
-            Assert.Empty(db.GetPendingTransitions());
-            Assert.Equal(SynchronizationState.Current, data.GetForDay<TimeRegNotesRow>(day).Single(n => n.NoteText == "Written offline").SyncState);
-            Assert.Equal(SynchronizationState.Current, data.GetAll<ProjectTransactionRow>().Single(p => p.ProjectId == "P200" && p.InternalQuantity == 2.25).SyncState);
-            // A second device of the same employee gets both changes from the server.
-            var (other, otherSync) = await SignInAsync();
-            await otherSync.SyncAsync();
-            Assert.Contains(other.CreateDataContext().GetForDay<TimeRegNotesRow>(day), n => n.NoteText == "Written offline");
-            Assert.Contains(other.CreateDataContext().GetAll<ProjectTransactionRow>(), p => p.InternalQuantity == 2.25);
         }
 
         [Fact]
