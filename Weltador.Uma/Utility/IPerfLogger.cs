@@ -1,5 +1,3 @@
-using System;
-
 namespace Weltador.Uma.Utility
 {
     /// <summary>
@@ -7,6 +5,5 @@ namespace Weltador.Uma.Utility
     /// </summary>
     public interface IPerfLogger
     {
-        void LogDuration(string operation, TimeSpan duration);
     }
 }

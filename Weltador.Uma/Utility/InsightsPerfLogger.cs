@@ -3,9 +3,9 @@ using System;
 namespace Weltador.Uma.Utility
 {
     /// <summary>
-    /// A log sink and perf logger that reports to Insights.
+    /// A log sink that reports to Insights.
     /// </summary>
-    public class InsightsPerfLogger : ILogger, IPerfLogger
+    public class InsightsPerfLogger : ILogger
     {
         private readonly Insights _insights;
 
@@ -22,11 +22,6 @@ namespace Weltador.Uma.Utility
         public void HandleUnhandledException(UnhandledExceptionEventArgs e)
         {
             _insights.Report(e.ExceptionObject as Exception);
-        }
-
-        public void LogDuration(string operation, TimeSpan duration)
-        {
-            _insights.Track("Performance", $"{operation}: {duration.TotalMilliseconds:0} ms");
         }
     }
 }

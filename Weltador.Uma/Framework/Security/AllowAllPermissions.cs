@@ -5,9 +5,5 @@ namespace Weltador.Uma.Framework.Security
     /// </summary>
     public class AllowAllPermissions : IPermissions
     {
-        public bool IsAllowed(string permission)
-        {
-            return true;
-        }
     }
 }

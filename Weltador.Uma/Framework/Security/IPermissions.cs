@@ -5,9 +5,5 @@ namespace Weltador.Uma.Framework.Security
     /// </summary>
     public interface IPermissions
     {
-        /// <summary>
-        /// True when the user may do the named action.
-        /// </summary>
-        bool IsAllowed(string permission);
     }
 }

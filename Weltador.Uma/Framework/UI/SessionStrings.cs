@@ -12,7 +12,6 @@ namespace Weltador.Uma.Framework.UI
         public static string SignIn => "Sign in";
         public static string TryMe => "Try me";
         public static string TryMeHint => "If this is your first time running the application you may connect to our demo server to try it out.";
-        public static string About => "About";
         public static string Version => "Version";
         public static string NotSynced => "Not synchronized yet";
         public static string Syncing => "Synchronizing";
@@ -28,6 +27,5 @@ namespace Weltador.Uma.Framework.UI
         public static string RepeatPassword => "Repeat the new password";
         public static string PasswordsDiffer => "The passwords do not match.";
         public static string Ok => "OK";
-        public static string Cancel => "Cancel";
     }
 }

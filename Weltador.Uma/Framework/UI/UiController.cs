@@ -20,7 +20,6 @@ namespace Weltador.Uma.Framework.UI
         {
             UiMetaModel = uiMetaModel;
             RoamingProfile = roamingProfile;
-            Permissions = permissions;
         }
 
         protected IUiMetaModel UiMetaModel { get; }
@@ -29,8 +28,6 @@ namespace Weltador.Uma.Framework.UI
         /// Keeps the user's layout choices.
         /// </summary>
         protected IRoamingProfile RoamingProfile { get; }
-
-        protected IPermissions Permissions { get; }
 
         #region Layout hooks
 

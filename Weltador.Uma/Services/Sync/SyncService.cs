@@ -27,7 +27,10 @@ namespace Weltador.Uma.Services.Sync
 
         public event EventHandler<SyncEventArgs> SyncEvent;
 
-        public bool IsSyncing { get; private set; }
+        /// <summary>
+        /// True from the Started event until the Finished or Failed one.
+        /// </summary>
+        public bool IsSyncing => LastEvent?.EventType == SyncEventType.Started;
 
         /// <summary>
         /// The last event raised, or null before the first sync.
@@ -43,8 +46,8 @@ namespace Weltador.Uma.Services.Sync
             {
                 return false;
             }
-            IsSyncing = true;
             Raise(SyncEventType.Started, null);
+            string failure = null;
             try
             {
                 var pending = _db.GetPendingTransitions();
@@ -56,23 +59,21 @@ namespace Weltador.Uma.Services.Sync
                     ["values"] = new JsonObject(t.Values.Select(v => new System.Collections.Generic.KeyValuePair<string, JsonNode>(v.Key, JsonValue.Create(v.Value))))
                 }).ToArray());
                 var (ok, body) = await SessionClient.PostAsync(_serverUrl, "api/sync", new JsonObject { ["token"] = _token, ["changes"] = changes });
-                if (!ok)
+                if (ok)
                 {
-                    IsSyncing = false;
-                    Raise(SyncEventType.Failed, (string)body["message"] ?? "The server refused the sync.");
-                    return false;
+                    _db.ApplySyncData(body, pending);
                 }
-                _db.ApplySyncData(body, pending);
+                else
+                {
+                    failure = (string)body["message"] ?? "The server refused the sync.";
+                }
             }
             catch (Exception e)
             {
-                IsSyncing = false;
-                Raise(SyncEventType.Failed, e.Message);
-                return false;
+                failure = e.Message;
             }
-            IsSyncing = false;
-            Raise(SyncEventType.Finished, null);
-            return true;
+            Raise(failure == null ? SyncEventType.Finished : SyncEventType.Failed, failure);
+            return failure == null;
         }
 
         private void Raise(SyncEventType type, string message)

@@ -35,11 +35,6 @@ namespace Weltador.Uma.UI.Controls
         /// </summary>
         public virtual bool ShowNavigationMenu => true;
 
-        /// <summary>
-        /// The items of the options menu, in the order they were added.
-        /// </summary>
-        public IReadOnlyList<ActionMenuItem> ActionMenuItems => _actionMenuItems;
-
         #endregion
 
         #region Public methods

@@ -17,8 +17,6 @@ namespace Weltador.Uma.UI.Dialogs
         /// </summary>
         public bool Cancelled { get; private set; }
 
-        public TResult Result { get; private set; }
-
         /// <summary>
         /// The platform dialog, while shown.
         /// </summary>
@@ -57,7 +55,6 @@ namespace Weltador.Uma.UI.Dialogs
 
         private void Finish(TResult result, bool cancelled)
         {
-            Result = result;
             Cancelled = cancelled;
             _closed.TrySetResult(result);
         }

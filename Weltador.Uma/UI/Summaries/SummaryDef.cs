@@ -46,22 +46,15 @@ namespace Weltador.Uma.UI.Summaries
         }
 
         /// <summary>
-        /// The definition of a variant from the item type's [SummaryField] properties; a type
-        /// without them shows its string properties.
+        /// The definition of a variant from the item type's [SummaryField] properties.
         /// </summary>
         public static SummaryDef FromType(Type itemType, string layoutVariant)
         {
-            var properties = itemType.GetProperties(BindingFlags.Public | BindingFlags.Instance);
-            var marked = properties
+            var fields = itemType.GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Select(p => new { p.Name, Field = p.GetCustomAttribute<SummaryFieldAttribute>() })
-                .Where(p => p.Field != null)
-                .ToList();
-            var fields = marked.Count == 0
-                ? properties.Where(p => p.PropertyType == typeof(string)).Select(p => p.Name)
-                : marked
-                    .Where(p => p.Field.LayoutVariants.Length == 0 || p.Field.LayoutVariants.Contains(layoutVariant))
-                    .OrderBy(p => p.Field.Order)
-                    .Select(p => p.Name);
+                .Where(p => p.Field != null && (p.Field.LayoutVariants.Length == 0 || p.Field.LayoutVariants.Contains(layoutVariant)))
+                .OrderBy(p => p.Field.Order)
+                .Select(p => p.Name);
             return new SummaryDef(itemType, layoutVariant, fields.ToList());
         }
     }

@@ -36,6 +36,10 @@ namespace Weltador.Uma.UI.Summaries
             get { return _summaryDef; }
             set
             {
+                if (_summaryDef == value)
+                {
+                    return;
+                }
                 _summaryDef = value;
                 Bind();
             }

@@ -4,6 +4,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Weltador.Uma.UI.Controls;
+using UmaStrings = Weltador.Uma.UI.Properties.Resources;
 
 namespace Weltador.Uma.Framework.UI.Activities
 {
@@ -25,11 +26,11 @@ namespace Weltador.Uma.Framework.UI.Activities
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            Title = SessionStrings.About;
+            Title = UmaStrings.About;
             var layout = new LinearLayout(this) { Orientation = Orientation.Vertical };
             layout.AddView(AppBranding.CreateIcon(this, AppIcon, AppIconColorFilter));
             layout.AddView(new TextView(this) { Text = AppName });
-            layout.AddView(new TextView(this) { Text = $"{SessionStrings.Version} {PackageManager.GetPackageInfo(PackageName, 0).VersionName}" });
+            layout.AddView(new TextView(this) { Text = $"{SessionStrings.Version} {AppBranding.VersionName(this)}" });
             if (!string.IsNullOrEmpty(AboutText))
             {
                 layout.AddView(new TextView(this) { Text = AboutText });

@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using Weltador.Uma.UI.Controls;
 using Weltador.Uma.UI.Services;
 using Weltador.Uma.Utility;
+using UmaStrings = Weltador.Uma.UI.Properties.Resources;
 
 namespace Weltador.Uma.Framework.UI.Activities
 {
@@ -72,7 +73,7 @@ namespace Weltador.Uma.Framework.UI.Activities
             }
             if (AboutNavigationLocation != null)
             {
-                var about = new Button(this) { Text = SessionStrings.About };
+                var about = new Button(this) { Text = UmaStrings.About };
                 about.Click += (sender, e) => Resolver.Resolve<INavigationService>().NavigateTo(AboutNavigationLocation);
                 layout.AddView(about);
             }

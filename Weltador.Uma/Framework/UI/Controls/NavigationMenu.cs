@@ -3,6 +3,7 @@ using Android.App;
 using Android.Graphics;
 using Android.Views;
 using Android.Widget;
+using Weltador.Uma.Framework.UI.Activities;
 using MenuItem = Weltador.Uma.UI.Controls.MenuItem;
 
 namespace Weltador.Uma.Framework.UI.Controls
@@ -35,13 +36,9 @@ namespace Weltador.Uma.Framework.UI.Controls
         {
             var context = headerView.Context;
             var versionView = headerView.FindViewById<TextView>(context.Resources.GetIdentifier("umaAppVersionTextView", "id", context.PackageName));
-            versionView.Text = context.PackageManager.GetPackageInfo(context.PackageName, 0).VersionName;
+            versionView.Text = AppBranding.VersionName(context);
             var iconView = headerView.FindViewById<ImageView>(context.Resources.GetIdentifier("umaAppIconImageView", "id", context.PackageName));
-            iconView.SetImageResource(AppIcon ?? context.ApplicationInfo.Icon);
-            if (AppIconColorFilter != null)
-            {
-                iconView.SetColorFilter(AppIconColorFilter.Value);
-            }
+            AppBranding.ShowIcon(iconView, AppIcon, AppIconColorFilter);
         }
 
         /// <summary>

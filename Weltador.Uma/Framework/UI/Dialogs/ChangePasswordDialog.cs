@@ -5,6 +5,7 @@ using Android.Views;
 using Android.Widget;
 using Weltador.Uma.UI.Dialogs;
 using Weltador.Uma.UI.Services;
+using UmaStrings = Weltador.Uma.UI.Properties.Resources;
 
 namespace Weltador.Uma.Framework.UI.Dialogs
 {
@@ -53,7 +54,7 @@ namespace Weltador.Uma.Framework.UI.Dialogs
                     _error.Visibility = ViewStates.Visible;
                 }
             };
-            var cancel = new Button(activity) { Text = SessionStrings.Cancel };
+            var cancel = new Button(activity) { Text = UmaStrings.Cancel };
             cancel.Click += (sender, e) => Close(new ChangePasswordDialogResult(false));
             layout.AddView(new TextView(activity) { Text = SessionStrings.ChangePassword });
             layout.AddView(new TextView(activity) { Text = _owner.PasswordChangeMessage });
