@@ -196,7 +196,7 @@ namespace TimeTracker.Core
             _sessionContainer = _appContainer.CreateChildContainer();
             _sessionContainer.RegisterInstance<IAppsDataContextProvider>(_db);
             _sessionContainer.RegisterInstance(SyncService);
-            _sessionContainer.RegisterInstance<IDataHandler>(new DataHandler(_db) { SyncService = SyncService });
+            _sessionContainer.RegisterInstance<IDataHandler>(new DataHandler(_db, SyncService));
             _sessionContainer.RegisterInstance<IEventAggregator>(new EventAggregator());
             _sessionContainer.RegisterInstance<IUiMetaModel>(new UiMetaModel(new LocalisedStrings()));
             _sessionContainer.RegisterInstance<IRoamingProfile>(new RoamingProfile());
@@ -317,11 +317,11 @@ namespace TimeTracker.Core
         }
 
         /// <summary>
-        /// Copies the local database into the data folder's Export folder.
+        /// Runs once the data is ready; the app overrides it.
         /// </summary>
         public virtual Task ExportDatabase()
         {
-            return _db.ExportDatabaseAsync();
+            return Task.CompletedTask;
         }
 
         /// <summary>

@@ -23,15 +23,6 @@ namespace TimeTracker.Core.Data
             _db = db;
         }
 
-        /// <summary>
-        /// Raised after a local write or a sync changed the data.
-        /// </summary>
-        public event EventHandler DataChanged
-        {
-            add { _db.DataChanged += value; }
-            remove { _db.DataChanged -= value; }
-        }
-
         #region Queries
 
         public IList<T> GetAll<T>(bool includeDeleted = false) where T : SyncedRowBase, new()
@@ -69,22 +60,8 @@ namespace TimeTracker.Core.Data
         private IList<T> Query<T>(string where, params (string Name, object Value)[] parameters) where T : RowBase, new()
         {
             using (var connection = _db.Open())
-            using (var command = connection.CreateCommand())
             {
-                command.CommandText = $"SELECT * FROM {RowMapper.TableName(typeof(T))} {where} ORDER BY RowId";
-                foreach (var p in parameters)
-                {
-                    command.Parameters.AddWithValue(p.Name, p.Value);
-                }
-                var rows = new List<T>();
-                using (var reader = command.ExecuteReader())
-                {
-                    while (reader.Read())
-                    {
-                        rows.Add((T)RowMapper.Read(typeof(T), reader));
-                    }
-                }
-                return rows;
+                return AppDatabaseController.ReadRows(connection, typeof(T), $"SELECT * FROM {RowMapper.TableName(typeof(T))} {where} ORDER BY RowId", parameters).Cast<T>().ToList();
             }
         }
 
@@ -103,11 +80,7 @@ namespace TimeTracker.Core.Data
             }
             using (var connection = _db.Open())
             {
-                using (var command = connection.CreateCommand())
-                {
-                    command.CommandText = $"SELECT IFNULL(MAX(RowId), 0) + 1 FROM {RowMapper.TableName(row.GetType())}";
-                    row.RowId = (long)command.ExecuteScalar();
-                }
+                row.RowId = (long)AppDatabaseController.Scalar(connection, $"SELECT IFNULL(MAX(RowId), 0) + 1 FROM {RowMapper.TableName(row.GetType())}");
                 row.SyncState = SynchronizationState.Created;
                 row.SyncMessage = null;
                 AppDatabaseController.InsertRow(connection, row);
@@ -127,8 +100,7 @@ namespace TimeTracker.Core.Data
             row.SyncMessage = null;
             using (var connection = _db.Open())
             {
-                AppDatabaseController.DeleteRow(connection, row.GetType(), row.RowId);
-                AppDatabaseController.InsertRow(connection, row);
+                AppDatabaseController.InsertRow(connection, row, "INSERT OR REPLACE");
             }
             _db.RaiseDataChanged();
         }
@@ -140,12 +112,15 @@ namespace TimeTracker.Core.Data
         {
             using (var connection = _db.Open())
             {
-                AppDatabaseController.DeleteRow(connection, row.GetType(), row.RowId);
-                if (row.SyncState != SynchronizationState.Created)
+                if (row.SyncState == SynchronizationState.Created)
+                {
+                    AppDatabaseController.DeleteRow(connection, row.GetType(), row.RowId);
+                }
+                else
                 {
                     row.SyncState = SynchronizationState.Deleted;
                     row.SyncMessage = null;
-                    AppDatabaseController.InsertRow(connection, row);
+                    AppDatabaseController.InsertRow(connection, row, "INSERT OR REPLACE");
                 }
             }
             _db.RaiseDataChanged();

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
-using System.Threading.Tasks;
 using Microsoft.Data.Sqlite;
 using TimeTracker.Core.Data;
 using TimeTracker.Core.Interfaces;
@@ -89,17 +88,8 @@ namespace TimeTracker.Core.Services
             {
                 foreach (var type in RowTypes)
                 {
-                    using (var command = connection.CreateCommand())
-                    {
-                        command.CommandText = $"SELECT * FROM {RowMapper.TableName(type)} WHERE SyncState IN {PendingStates} ORDER BY RowId";
-                        using (var reader = command.ExecuteReader())
-                        {
-                            while (reader.Read())
-                            {
-                                transitions.Add(ToTransition((SyncedRowBase)RowMapper.Read(type, reader)));
-                            }
-                        }
-                    }
+                    transitions.AddRange(ReadRows(connection, type, $"SELECT * FROM {RowMapper.TableName(type)} WHERE SyncState IN {PendingStates} ORDER BY RowId")
+                        .Select(r => ToTransition((SyncedRowBase)r)));
                 }
             }
             return transitions;
@@ -131,11 +121,8 @@ namespace TimeTracker.Core.Services
                     foreach (var row in (tables[table] as JsonArray ?? new JsonArray()).Select(r => r.AsObject()))
                     {
                         // A row still changed locally wins over the server's copy until it is synced.
-                        if (Scalar(connection, $"SELECT COUNT(*) FROM {table} WHERE RowId = @id", ("@id", (long)row["RowId"])) is long n && n == 0)
-                        {
-                            Insert(connection, table, RowMapper.Columns(type).ToDictionary(p => p.Name,
-                                p => p.Name == "SyncState" ? "Current" : p.Name == "SyncMessage" ? DBNull.Value : RowMapper.FromJson(row[p.Name], p.PropertyType)));
-                        }
+                        Insert(connection, "INSERT OR IGNORE", table, RowMapper.Columns(type).ToDictionary(p => p.Name,
+                            p => p.Name == "SyncState" ? "Current" : p.Name == "SyncMessage" ? DBNull.Value : RowMapper.FromJson(row[p.Name], p.PropertyType)));
                     }
                 }
                 Execute(connection, "INSERT OR REPLACE INTO SyncInfo (Name, Value) VALUES ('LastSync', @now)", ("@now", RowMapper.ToDb(DateTime.Now)));
@@ -148,7 +135,7 @@ namespace TimeTracker.Core.Services
 
         #endregion
 
-        #region Clear and export
+        #region Clear
 
         public void Clear()
         {
@@ -162,24 +149,6 @@ namespace TimeTracker.Core.Services
             }
             AppParameterExtensions.Load(new AppParameterRow[0]);
             RaiseDataChanged();
-        }
-
-        public Task<string> ExportDatabaseAsync()
-        {
-            return Task.Run(() =>
-            {
-                var folder = Path.Combine(_settings.DataFolder, "Export");
-                Directory.CreateDirectory(folder);
-                var path = Path.Combine(folder, $"TimeTracker-{DateTime.Now:yyyyMMdd-HHmmss}.db3");
-                using (var connection = Open())
-                using (var copy = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Pooling = false }.ToString()))
-                {
-                    copy.Open();
-                    connection.BackupDatabase(copy);
-                }
-                _logger?.Log("Database exported to " + path, MessageType.Info);
-                return path;
-            });
         }
 
         #endregion
@@ -220,9 +189,12 @@ namespace TimeTracker.Core.Services
             AppParameterExtensions.Load(CreateDataContext().GetAll<AppParameterRow>());
         }
 
-        internal static void InsertRow(SqliteConnection connection, RowBase row)
+        /// <summary>
+        /// Writes the row; verb is INSERT, or INSERT OR REPLACE to overwrite the row with the same RowId.
+        /// </summary>
+        internal static void InsertRow(SqliteConnection connection, RowBase row, string verb = "INSERT")
         {
-            Insert(connection, RowMapper.TableName(row.GetType()), RowMapper.Values(row, false));
+            Insert(connection, verb, RowMapper.TableName(row.GetType()), RowMapper.Values(row, false));
         }
 
         internal static void DeleteRow(SqliteConnection connection, Type rowType, long rowId)
@@ -230,10 +202,10 @@ namespace TimeTracker.Core.Services
             Execute(connection, $"DELETE FROM {RowMapper.TableName(rowType)} WHERE RowId = @id", ("@id", rowId));
         }
 
-        private static void Insert(SqliteConnection connection, string table, IDictionary<string, object> values)
+        private static void Insert(SqliteConnection connection, string verb, string table, IDictionary<string, object> values)
         {
             var names = values.Keys.ToList();
-            Execute(connection, $"INSERT INTO {table} ({string.Join(", ", names)}) VALUES ({string.Join(", ", names.Select((n, i) => "@p" + i))})",
+            Execute(connection, $"{verb} INTO {table} ({string.Join(", ", names)}) VALUES ({string.Join(", ", names.Select((n, i) => "@p" + i))})",
                 names.Select((n, i) => ("@p" + i, values[n])).ToArray());
         }
 
@@ -245,7 +217,24 @@ namespace TimeTracker.Core.Services
             }
         }
 
-        private static object Scalar(SqliteConnection connection, string sql, params (string Name, object Value)[] parameters)
+        /// <summary>
+        /// The rows of the given type that the query selects.
+        /// </summary>
+        internal static List<object> ReadRows(SqliteConnection connection, Type rowType, string sql, params (string Name, object Value)[] parameters)
+        {
+            var rows = new List<object>();
+            using (var command = Command(connection, sql, parameters))
+            using (var reader = command.ExecuteReader())
+            {
+                while (reader.Read())
+                {
+                    rows.Add(RowMapper.Read(rowType, reader));
+                }
+            }
+            return rows;
+        }
+
+        internal static object Scalar(SqliteConnection connection, string sql, params (string Name, object Value)[] parameters)
         {
             using (var command = Command(connection, sql, parameters))
             {

@@ -103,12 +103,8 @@ namespace TimeTracker.Core.Data
             foreach (var p in Columns(row.GetType()))
             {
                 if (forServer && (p.Name == "SyncState" || p.Name == "SyncMessage")) continue;
-                var v = ToDb(p.GetValue(row));
-                if (forServer)
-                {
-                    v = v is DBNull ? null : v is long && p.PropertyType == typeof(bool) ? (object)((long)v != 0) : v;
-                }
-                values[p.Name] = v;
+                var raw = p.GetValue(row);
+                values[p.Name] = forServer && (raw == null || raw is bool) ? raw : ToDb(raw);
             }
             return values;
         }

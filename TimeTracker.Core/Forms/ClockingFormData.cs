@@ -40,7 +40,7 @@ namespace TimeTracker.Core.Forms
             var now = DateTime.Now.TimeOfDay;
             now = new TimeSpan(now.Hours, now.Minutes, 0);
             _days = clocking.Type == ClockingType.Absence ? clocking.Days : new[] { clocking.VM };
-            var row = clocking.Type == ClockingType.ClockOut ? clocking.VM.TimePersDiaryClockingRows.FirstOrDefault(r => r.EndTime == null && r.SyncState != SynchronizationState.Deleted)
+            var row = clocking.Type == ClockingType.ClockOut ? clocking.VM.OpenClockingInterval
                 : clocking.Type == ClockingType.EditClockingIntervals ? clocking.ClockingRow : null;
             _timeType = row?.TimeType ?? (clocking.Type == ClockingType.ClockLunch ? ClockingTimeType.Lunch : clocking.Type == ClockingType.Absence ? ClockingTimeType.Absence : ClockingTimeType.Work);
             Load(clocking.VM, row);

@@ -8,43 +8,24 @@ using Weltador.Uma.Services.Sync;
 namespace TimeTracker.Core.Services
 {
     /// <summary>
-    /// IDataHandler over the app's database controller and the session's sync service (set
-    /// SyncService once the session has one).
+    /// IDataHandler over the app's database controller and the session's sync service.
     /// </summary>
     public class DataHandler : IDataHandler
     {
         private readonly IAppDatabaseController _db;
-        private SyncService _syncService;
+        private readonly SyncService _syncService;
 
-        public DataHandler(IAppDatabaseController db)
+        public DataHandler(IAppDatabaseController db, SyncService syncService)
         {
             _db = db;
+            _syncService = syncService;
             _db.DataChanged += (s, e) => Changed?.Invoke(this, e);
+            _syncService.SyncEvent += (s, e) => Changed?.Invoke(this, e);
         }
 
         public event EventHandler Changed;
 
-        public SyncService SyncService
-        {
-            get
-            {
-                return _syncService;
-            }
-            set
-            {
-                if (_syncService != null)
-                {
-                    _syncService.SyncEvent -= HandleSyncEvent;
-                }
-                _syncService = value;
-                if (_syncService != null)
-                {
-                    _syncService.SyncEvent += HandleSyncEvent;
-                }
-            }
-        }
-
-        public SyncEventArgs LastSyncEvent => _syncService?.LastEvent;
+        public SyncEventArgs LastSyncEvent => _syncService.LastEvent;
 
         public AppDataContext CreateDataContext()
         {
@@ -54,11 +35,6 @@ namespace TimeTracker.Core.Services
         public IList<TransitionData> GetPendingTransitions()
         {
             return _db.GetPendingTransitions();
-        }
-
-        private void HandleSyncEvent(object sender, SyncEventArgs e)
-        {
-            Changed?.Invoke(this, e);
         }
     }
 }

@@ -53,8 +53,7 @@ namespace TimeTracker.Core.Summaries
         {
             get
             {
-                var state = HolidayRequestTransaction.SyncState;
-                if (state == SynchronizationState.Created || state == SynchronizationState.Modified || state == SynchronizationState.Deleted)
+                if (DayVM.IsPending(HolidayRequestTransaction))
                 {
                     return new AbsenceStatusIndicator("SYNC_REQ", Colors.WeltadorWarnOrange);
                 }

@@ -95,12 +95,12 @@ namespace TimeTracker.Core
         /// <summary>
         /// Hours of the day's results on presence wage codes.
         /// </summary>
-        public double PresHours => TimePersDiariesTransactionResults.Where(i => i.WageType == WageCodeType.Presence && !IsDeleted(i)).Sum(i => i.WageHours ?? 0);
+        public double PresHours => ResultHours(WageCodeType.Presence);
 
         /// <summary>
         /// Hours of the day's results on absence wage codes.
         /// </summary>
-        public double AbsenceHours => TimePersDiariesTransactionResults.Where(i => i.WageType == WageCodeType.Absence && !IsDeleted(i)).Sum(i => i.WageHours ?? 0);
+        public double AbsenceHours => ResultHours(WageCodeType.Absence);
 
         public double ProjectHours => ProjectTransactions.Sum(i => i.InternalQuantity ?? 0);
 
@@ -150,7 +150,12 @@ namespace TimeTracker.Core
         /// <summary>
         /// An interval of the day is open, so it can be clocked out.
         /// </summary>
-        public bool CanCloseClockingInterval => TimePersDiaryClockingRows.Any(i => !IsDeleted(i) && i.EndTime == null);
+        public bool CanCloseClockingInterval => OpenClockingInterval != null;
+
+        /// <summary>
+        /// The day's interval that has no end yet, if any.
+        /// </summary>
+        internal TimePersDiaryClockingRow OpenClockingInterval => TimePersDiaryClockingRows.FirstOrDefault(i => !IsDeleted(i) && i.EndTime == null);
 
         /// <summary>
         /// Lunch can be taken while clocked in, once a day.
@@ -212,8 +217,9 @@ namespace TimeTracker.Core
         {
             get
             {
-                var refused = AllRows.Where(i => i.SyncState == SynchronizationState.Error).Select(i => i.SyncMessage);
-                return refused.Any() ? string.Join("\n", refused) : TimeTrackerCalendarVM.PendingText(AllRows.Count(IsPending));
+                var rows = AllRows;
+                var refused = rows.Where(i => i.SyncState == SynchronizationState.Error).Select(i => i.SyncMessage);
+                return refused.Any() ? string.Join("\n", refused) : TimeTrackerCalendarVM.PendingText(rows.Count(IsPending));
             }
         }
 
@@ -235,12 +241,20 @@ namespace TimeTracker.Core
             }
         }
 
+        private double ResultHours(WageCodeType wageType)
+        {
+            return TimePersDiariesTransactionResults.Where(i => i.WageType == wageType && !IsDeleted(i)).Sum(i => i.WageHours ?? 0);
+        }
+
         private static bool IsDeleted(SyncedRowBase row)
         {
             return row.SyncState == SynchronizationState.Deleted;
         }
 
-        private static bool IsPending(SyncedRowBase row)
+        /// <summary>
+        /// True while the row's change waits for the sync.
+        /// </summary>
+        internal static bool IsPending(SyncedRowBase row)
         {
             return row.SyncState == SynchronizationState.Created || row.SyncState == SynchronizationState.Modified || IsDeleted(row);
         }
@@ -266,8 +280,9 @@ namespace TimeTracker.Core
                     _balances = context?.GetForDay<TimeBalanceValueRow>(date) ?? new List<TimeBalanceValueRow>();
                     _loaded = true;
                     _day.Schedule = _schedule;
-                    _day.SetDirty(AllRows.Any(IsPending));
-                    _day.HasNotifiableErrors = AllRows.Any(i => i.SyncState == SynchronizationState.Error);
+                    var rows = AllRows;
+                    _day.SetDirty(rows.Any(IsPending));
+                    _day.HasNotifiableErrors = rows.Any(i => i.SyncState == SynchronizationState.Error);
                 }
                 return this;
             }

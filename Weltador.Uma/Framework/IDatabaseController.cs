@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
-using System.Threading.Tasks;
 using Weltador.Uma.Data;
 
 namespace Weltador.Uma.Framework
@@ -40,10 +39,5 @@ namespace Weltador.Uma.Framework
         /// Deletes all data (logout).
         /// </summary>
         void Clear();
-
-        /// <summary>
-        /// Copies the database file into the data folder and returns the copy's path.
-        /// </summary>
-        Task<string> ExportDatabaseAsync();
     }
 }

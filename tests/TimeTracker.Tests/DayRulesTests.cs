@@ -34,7 +34,7 @@ namespace TimeTracker.Tests
             Assert.True(await sync.SyncAsync());
             var vm = new TimeTrackerCalendarVM(new TimeTrackerCalendarDefinition(AppParameterExtensions.CalendarStartDate, AppParameterExtensions.CalendarEndDate, AppParameterExtensions.CalendarStartDayOfWeek))
             {
-                DataHandler = new DataHandler(db) { SyncService = sync }
+                DataHandler = new DataHandler(db, sync)
             };
             vm.Initialize();
             vm.DataContext = db.CreateDataContext();
