@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading.Tasks;
-using Microsoft.Data.Sqlite;
 using TimeTracker.Core;
 using TimeTracker.Core.Services;
 using TimeTracker.Data;
@@ -23,13 +20,7 @@ namespace TimeTracker.Tests
     public class DataSyncTests : IDisposable
     {
         private readonly TestServer _server = new TestServer();
-        private readonly string _url;
         private readonly List<string> _folders = new List<string>();
-
-        public DataSyncTests()
-        {
-            _url = _server.Url;
-        }
 
         public void Dispose()
         {
@@ -42,12 +33,12 @@ namespace TimeTracker.Tests
         /// </summary>
         internal async Task<(AppDatabaseController Db, SyncService Sync)> SignInAsync()
         {
-            var login = await SessionClient.LoginAsync(_url, "anna", "anna123");
+            var login = await SessionClient.LoginAsync(_server.Url, "anna", "anna123");
             Assert.True(login.Succeeded, login.Message);
             var folder = Path.Combine(Path.GetTempPath(), "tt-data-" + Guid.NewGuid().ToString("N"));
             _folders.Add(folder);
-            var db = new AppDatabaseController(null, new AppDataSettings(_url, folder), null);
-            return (db, new SyncService(db, _url, login.Token));
+            var db = new AppDatabaseController(null, new AppDataSettings(_server.Url, folder), null);
+            return (db, new SyncService(db, _server.Url, login.Token));
         }
 
         [Fact]

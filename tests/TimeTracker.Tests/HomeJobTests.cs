@@ -9,6 +9,7 @@ using Weltador.Uma.Controls.Calendar.Android;
 using Weltador.Uma.Framework;
 using com.weltatro.timetracker10.android.Controls;
 using Xunit;
+using static TimeTracker.Tests.AppDevice;
 using Strings = TimeTracker.Localisation.Resources;
 
 namespace TimeTracker.Tests
@@ -72,7 +73,7 @@ namespace TimeTracker.Tests
 
             device.Tap(Cell(device, WorkDay(-1)));
             device.Swipe(Cell(device, WorkDay(-2)), "down");
-            var data = Data();
+            var data = AppData();
             var presence = new[] { WorkDay(-1), WorkDay(-2) }.Sum(d => data.GetForDay<TimePersDiaryResultRow>(d).Where(r => r.WageType == WageCodeType.Presence).Sum(r => r.WageHours ?? 0));
             var screen = device.Screen();
             Assert.Contains("\"Plan\"\n  TextView \"16.00\"", screen.Replace("\r", ""));
@@ -148,7 +149,7 @@ namespace TimeTracker.Tests
             device.Tap("Absence type");
             device.Pick("Holiday");
             device.Menu("Save");
-            Assert.Equal(2, Data().GetForDays<TimePersDiaryClockingRow>(WorkDay(1), WorkDay(2)).Count(c => c.AbsenceType == "HOL"));
+            Assert.Equal(2, AppData().GetForDays<TimePersDiaryClockingRow>(WorkDay(1), WorkDay(2)).Count(c => c.AbsenceType == "HOL"));
         }
 
         [Fact]
@@ -166,7 +167,7 @@ namespace TimeTracker.Tests
             device.Menu("Save");
 
             Sync(device);
-            var added = Data().GetForDay<TimePersDiaryResultRow>(WorkDay(-1)).Single(r => r.WageCode == "OT50");
+            var added = AppData().GetForDay<TimePersDiaryResultRow>(WorkDay(-1)).Single(r => r.WageCode == "OT50");
             Assert.Equal((1.25, SynchronizationState.Current), (added.WageHours, added.SyncState));
 
             device.LongTap(Cell(device, WorkDay(-1)));
@@ -174,10 +175,10 @@ namespace TimeTracker.Tests
             device.Tap("Overtime 50%");
             device.Type("Hours", "2");
             device.Menu("Save");
-            Assert.Equal(2, Data().Find<TimePersDiaryResultRow>(added.RowId).WageHours);
+            Assert.Equal(2, AppData().Find<TimePersDiaryResultRow>(added.RowId).WageHours);
             device.Tap("Overtime 50%");
             device.Tap("DeleteCommandButton");
-            Assert.Equal(SynchronizationState.Deleted, Data().GetForDay<TimePersDiaryResultRow>(WorkDay(-1), true).Single(r => r.RowId == added.RowId).SyncState);
+            Assert.Equal(SynchronizationState.Deleted, AppData().GetForDay<TimePersDiaryResultRow>(WorkDay(-1), true).Single(r => r.RowId == added.RowId).SyncState);
         }
 
         [Fact]
@@ -192,7 +193,7 @@ namespace TimeTracker.Tests
             Assert.Equal(Strings.FormTitleNotes, device.CurrentActivity.Title);
             device.Type("Note", "Planning day");
             device.Menu("Save");
-            Assert.Equal("Planning day", Data().GetForDay<TimeRegNotesRow>(WorkDay(-2)).Single().NoteText);
+            Assert.Equal("Planning day", AppData().GetForDay<TimeRegNotesRow>(WorkDay(-2)).Single().NoteText);
 
             device.Tap("Planning day");
             device.Type("Note", "Planning and review");
@@ -200,7 +201,7 @@ namespace TimeTracker.Tests
             Assert.Contains("Planning and review", device.Screen());
             device.Tap("Planning and review");
             device.Tap("DeleteCommandButton");
-            Assert.Empty(Data().GetForDay<TimeRegNotesRow>(WorkDay(-2)));
+            Assert.Empty(AppData().GetForDay<TimeRegNotesRow>(WorkDay(-2)));
         }
 
         [Fact]
@@ -223,8 +224,8 @@ namespace TimeTracker.Tests
             Assert.Contains(Strings.ButtonTitleConfirm, device.Screen());
             device.Back();
             Sync(device);
-            Assert.Equal((false, true), (Data().GetSchedule(WorkDay(-1)).Confirmed, Data().GetSchedule(WorkDay(-2)).Confirmed));
-            Assert.Equal(SynchronizationState.Current, Data().GetSchedule(WorkDay(-2)).SyncState);
+            Assert.Equal((false, true), (AppData().GetSchedule(WorkDay(-1)).Confirmed, AppData().GetSchedule(WorkDay(-2)).Confirmed));
+            Assert.Equal(SynchronizationState.Current, AppData().GetSchedule(WorkDay(-2)).SyncState);
         }
 
         [Fact]
@@ -252,40 +253,6 @@ namespace TimeTracker.Tests
         #endregion
 
         #region Helpers
-
-        /// <summary>
-        /// The working day (Monday to Friday, as anna's plan) at the offset, as the server's seed counts it.
-        /// </summary>
-        private static DateTime WorkDay(int offset)
-        {
-            var day = DateTime.Today;
-            while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday)
-            {
-                day = day.AddDays(-1);
-            }
-            for (var n = Math.Abs(offset); n > 0; n--)
-            {
-                do
-                {
-                    day = day.AddDays(Math.Sign(offset));
-                }
-                while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday);
-            }
-            return day;
-        }
-
-        /// <summary>
-        /// The calendar cell of the day, turning the month with the header arrows until it shows.
-        /// </summary>
-        private static CalendarDayControl Cell(Android.Host.Device device, DateTime day)
-        {
-            CalendarDayControl cell;
-            while ((cell = device.Views.OfType<CalendarDayControl>().FirstOrDefault(c => c.Day?.Date == day.Date && c.IsInCurrentMonth)) == null)
-            {
-                device.Tap(device.Views.OfType<CalendarDayControl>().First(c => c.IsInCurrentMonth).Day.Date > day ? "◀︎" : "▶︎");
-            }
-            return cell;
-        }
 
         /// <summary>
         /// The views of type T inside the given view.
@@ -325,8 +292,6 @@ namespace TimeTracker.Tests
         }
 
         private static string LongTitle(DateTime day) => $"{day:dddd}, {day.Day} {day:MMMM yyyy}";
-
-        private static AppDataContext Data() => Resolver.Resolve<IAppsDataContextProvider>().CreateDataContext();
 
         #endregion
     }

@@ -7,6 +7,7 @@ using TimeTracker.Data;
 using Weltador.Uma.Controls.Calendar.Android;
 using Weltador.Uma.Framework;
 using Xunit;
+using static TimeTracker.Tests.AppDevice;
 
 namespace TimeTracker.Tests
 {
@@ -45,7 +46,7 @@ namespace TimeTracker.Tests
             app.Device.Tap("DeleteCommandButton");
             Assert.True(app.Device.WaitUntil(() => !app.Device.Screen().Contains("Website relaunch")), app.Device.Screen());
             Assert.Equal("ProjectHoursList", app.Device.CurrentActivity.GetType().Name);
-            Assert.Equal(new[] { "Testing", "Review" }, Data().GetForDay<ProjectTransactionRow>(day).Select(r => r.Activity));
+            Assert.Equal(new[] { "Testing", "Review" }, AppData().GetForDay<ProjectTransactionRow>(day).Select(r => r.Activity));
         }
 
         [Fact]
@@ -94,7 +95,7 @@ namespace TimeTracker.Tests
             Assert.Equal("DayBalances", app.Device.CurrentActivity.GetType().Name);
             var screen = app.Device.Screen();
             Assert.Contains($"{day:dddd}, {day.Day} ", screen);
-            foreach (var balance in Data().GetForDay<TimeBalanceValueRow>(day))
+            foreach (var balance in AppData().GetForDay<TimeBalanceValueRow>(day))
             {
                 Assert.Contains($"\"{balance.BalanceDescription}\"\n  TextView \"{balance.BalanceValue:0.00}\"", screen);
             }
@@ -124,12 +125,12 @@ namespace TimeTracker.Tests
             app.Device.Pick("Sickness");
             app.Device.Menu("Save");
             Assert.True(app.Device.WaitUntil(() => app.Device.Screen().Contains("\"Synchronizing\"")), app.Device.Screen());
-            Assert.Equal(6, Data().GetAll<HolidayRequestRow>().Count);
+            Assert.Equal(6, AppData().GetAll<HolidayRequestRow>().Count);
 
             app.Device.Tap("Sickness");
             app.Device.Tap("DeleteCommandButton");
             Assert.True(app.Device.WaitUntil(() => !app.Device.Screen().Contains("Sickness")), app.Device.Screen());
-            Assert.Equal(5, Data().GetAll<HolidayRequestRow>().Count);
+            Assert.Equal(5, AppData().GetAll<HolidayRequestRow>().Count);
         }
 
         [Fact]
@@ -142,7 +143,7 @@ namespace TimeTracker.Tests
             Assert.Equal("ViewAbsenceLimits", app.Device.CurrentActivity.GetType().Name);
             var screen = app.Device.Screen();
             Assert.Contains("CellView \"Remaining\"", screen);
-            foreach (var limit in Data().GetAll<AbsenceLimitRow>())
+            foreach (var limit in AppData().GetAll<AbsenceLimitRow>())
             {
                 Assert.Contains($"CellView \"{limit.AbsenceTypeName}\"\n  CellView \"{limit.Entitlement}\"\n  CellView \"{limit.Approved}\"\n  CellView \"{limit.Requested}\"\n  CellView \"{limit.Remaining}\"", screen);
             }
@@ -172,28 +173,13 @@ namespace TimeTracker.Tests
         /// </summary>
         private static DateTime SelectWorkDay(Device device, int back)
         {
-            var day = DateTime.Today;
-            for (var n = -1; n < back; n++)
-            {
-                day = n < 0 ? day.AddDays(1) : day;
-                do
-                {
-                    day = day.AddDays(-1);
-                }
-                while (day.DayOfWeek == DayOfWeek.Saturday || day.DayOfWeek == DayOfWeek.Sunday);
-            }
-            if (day.Month != DateTime.Today.Month)
-            {
-                device.Tap("◀︎");
-            }
-            var cell = device.Views.OfType<CalendarDayControl>().First(c => c.IsInCurrentMonth && c.Day.Date == day);
+            var day = WorkDay(-back);
+            var cell = Cell(device, day);
             if (!cell.Day.Selected)
             {
                 device.Tap(cell);
             }
             return day;
         }
-
-        private static AppDataContext Data() => Resolver.Resolve<IAppsDataContextProvider>().CreateDataContext();
     }
 }
