@@ -54,8 +54,6 @@ namespace Android.App
 
         internal bool IsResumed { get; private set; }
 
-        internal bool IsStopped { get; private set; }
-
         internal bool IsStarted { get; private set; }
 
         internal Activity ResultTo { get; set; }
@@ -114,8 +112,6 @@ namespace Android.App
 
         public void StartActivityForResult(Intent intent, int requestCode) => Device.Current.StartActivity(this, intent, requestCode);
 
-        public void StartActivityForResult(Type activityType, int requestCode) => StartActivityForResult(new Intent(this, activityType), requestCode);
-
         public void RunOnUiThread(Action action) => Device.Current.RunOnUiThread(action);
 
         public virtual void OnBackPressed() => Finish();
@@ -125,10 +121,6 @@ namespace Android.App
         protected virtual void OnCreate(Bundle savedInstanceState) => Application?.Dispatch(c => c.OnActivityCreated(this, savedInstanceState));
 
         protected virtual void OnStart() => Application?.Dispatch(c => c.OnActivityStarted(this));
-
-        protected virtual void OnRestart()
-        {
-        }
 
         protected virtual void OnResume() => Application?.Dispatch(c => c.OnActivityResumed(this));
 
@@ -150,11 +142,6 @@ namespace Android.App
 
         internal void PerformStart()
         {
-            if (IsStopped)
-            {
-                OnRestart();
-            }
-            IsStopped = false;
             IsStarted = true;
             OnStart();
         }
@@ -178,7 +165,6 @@ namespace Android.App
 
         internal void PerformStop()
         {
-            IsStopped = true;
             IsStarted = false;
             OnStop();
         }

@@ -1,7 +1,6 @@
 // Stand-in for Android.App.AlertDialog.Builder (Android host API)
 using System;
 using Android.Content;
-using Android.Views;
 
 namespace Android.App
 {
@@ -19,33 +18,13 @@ namespace Android.App
                 _dialog = new AlertDialog(context);
             }
 
-            public Builder(Context context, int themeResId) : this(context)
-            {
-            }
-
             public Builder SetTitle(string title) => Set(() => _dialog.SetTitle(title));
 
             public Builder SetMessage(string message) => Set(() => _dialog.SetMessage(message));
 
-            public Builder SetView(View view) => Set(() => _dialog.SetView(view));
-
-            public Builder SetIcon(int iconId) => this;
-
-            public Builder SetCancelable(bool cancelable) => Set(() => _dialog.SetCancelable(cancelable));
-
             public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Set(() => _dialog.SetButton(-1, text, handler));
 
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Set(() => _dialog.SetButton(-2, text, handler));
-
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) => Set(() => _dialog.SetButton(-3, text, handler));
-
             public AlertDialog Create() => _dialog;
-
-            public AlertDialog Show()
-            {
-                _dialog.Show();
-                return _dialog;
-            }
 
             private Builder Set(Action set)
             {

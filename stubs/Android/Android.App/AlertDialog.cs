@@ -3,28 +3,24 @@ using System;
 using System.Collections.Generic;
 using Android.Content;
 using Android.OS;
-using Android.Views;
 using Android.Widget;
 
 namespace Android.App
 {
     /// <summary>
-    /// A dialog with a title, message or custom view, and up to three buttons; a button runs
+    /// A dialog with a title, a message and up to three buttons; a button runs
     /// its handler and closes the dialog.
     /// </summary>
     public partial class AlertDialog : Dialog
     {
         private readonly Dictionary<int, (string Text, EventHandler<DialogClickEventArgs> Handler)> _buttons = new Dictionary<int, (string, EventHandler<DialogClickEventArgs>)>();
         private string _message;
-        private View _view;
 
         protected AlertDialog(Context context) : base(context)
         {
         }
 
         public void SetMessage(string message) => _message = message;
-
-        public void SetView(View view) => _view = view;
 
         public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler) => _buttons[whichButton] = (text, handler);
 
@@ -38,10 +34,6 @@ namespace Android.App
             if (_message != null)
             {
                 layout.AddView(new TextView(Context) { Text = _message });
-            }
-            if (_view != null)
-            {
-                layout.AddView(_view);
             }
             var bar = new LinearLayout(Context) { Orientation = Orientation.Horizontal };
             foreach (var which in new[] { -3, -2, -1 })

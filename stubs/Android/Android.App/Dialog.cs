@@ -31,8 +31,6 @@ namespace Android.App
 
         public bool IsShowing { get; private set; }
 
-        public event EventHandler DismissEvent;
-
         public event EventHandler CancelEvent;
 
         internal FrameLayout ContentRoot { get; }
@@ -40,8 +38,6 @@ namespace Android.App
         internal string TitleText { get; private set; }
 
         internal bool Cancelable { get; private set; } = true;
-
-        internal bool CanceledOnTouchOutside { get; private set; } = true;
 
         public void SetTitle(string title) => TitleText = title;
 
@@ -63,7 +59,12 @@ namespace Android.App
 
         public void SetCancelable(bool flag) => Cancelable = flag;
 
-        public void SetCanceledOnTouchOutside(bool cancel) => CanceledOnTouchOutside = cancel;
+        /// <summary>
+        /// The device has no touches outside a dialog, so this changes nothing.
+        /// </summary>
+        public void SetCanceledOnTouchOutside(bool cancel)
+        {
+        }
 
         /// <summary>
         /// Creates the dialog on first show, then puts it on the screen.
@@ -90,7 +91,6 @@ namespace Android.App
                 IsShowing = false;
                 Device.Current.Dialogs.Remove(this);
                 OnStop();
-                DismissEvent?.Invoke(this, EventArgs.Empty);
             }
         }
 

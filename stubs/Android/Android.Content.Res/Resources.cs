@@ -12,7 +12,7 @@ using IOPath = System.IO.Path;
 namespace Android.Content.Res
 {
     /// <summary>
-    /// The app's resources: ids from its Resource class (found by reflection), files from the
+    /// The app's resources: ids from its Resource class (read once by reflection), files from the
     /// Resources folder next to the app assembly, and a phone-sized display.
     /// </summary>
     public class Resources : Java.Lang.Object
@@ -20,6 +20,8 @@ namespace Android.Content.Res
         private readonly Assembly _app;
         private readonly Type _resourceClass;
         private Dictionary<int, (string Type, string Name)> _names;
+        private Dictionary<(string Type, string Name), int> _ids;
+        private int? _applicationIcon;
 
         internal Resources(Assembly app)
         {
@@ -51,12 +53,19 @@ namespace Android.Content.Res
             }
         }
 
+        /// <summary>
+        /// The drawable of the [Application]'s Icon, 0 if none (looked up once).
+        /// </summary>
         internal int ApplicationIcon
         {
             get
             {
-                var icon = _app?.GetTypes().Select(t => t.GetCustomAttribute<App.ApplicationAttribute>()).FirstOrDefault(a => a != null)?.Icon;
-                return icon == null ? 0 : GetIdentifier(icon.TrimStart('@'), null, null);
+                if (_applicationIcon == null)
+                {
+                    var icon = _app?.GetTypes().Select(t => t.GetCustomAttribute<App.ApplicationAttribute>()).FirstOrDefault(a => a != null)?.Icon;
+                    _applicationIcon = icon == null ? 0 : GetIdentifier(icon.TrimStart('@'), null, null);
+                }
+                return _applicationIcon.Value;
             }
         }
 
@@ -72,9 +81,8 @@ namespace Android.Content.Res
                 defType = name.Substring(0, slash);
                 name = name.Substring(slash + 1);
             }
-            var kind = _resourceClass?.GetNestedTypes().FirstOrDefault(t => string.Equals(t.Name, defType, StringComparison.OrdinalIgnoreCase));
-            var field = kind?.GetField(name, BindingFlags.Public | BindingFlags.Static);
-            return field == null ? 0 : (int)field.GetValue(null);
+            Index();
+            return _ids.TryGetValue((defType?.ToLowerInvariant(), name), out var id) ? id : 0;
         }
 
         public string GetResourceEntryName(int resid) => Find(resid).Name;
@@ -111,30 +119,40 @@ namespace Android.Content.Res
         /// </summary>
         internal string EntryNameOrNull(int resid)
         {
-            try
-            {
-                return Find(resid).Name;
-            }
-            catch (NotFoundException)
-            {
-                return null;
-            }
+            Index();
+            return _names.TryGetValue(resid, out var entry) ? entry.Name : null;
         }
 
         private (string Type, string Name) Find(int resid)
         {
-            if (_names == null)
+            Index();
+            return _names.TryGetValue(resid, out var entry) ? entry : throw new NotFoundException("Resource ID #0x" + resid.ToString("x"));
+        }
+
+        /// <summary>
+        /// Reads the int constants of the Resource class's nested classes once, both ways:
+        /// id → (type, name) (the first name of an id wins) and (type, name) → id.
+        /// </summary>
+        private void Index()
+        {
+            if (_names != null)
             {
-                _names = new Dictionary<int, (string, string)>();
-                foreach (var kind in _resourceClass?.GetNestedTypes() ?? new Type[0])
+                return;
+            }
+            var names = new Dictionary<int, (string, string)>();
+            var ids = new Dictionary<(string, string), int>();
+            foreach (var kind in _resourceClass?.GetNestedTypes() ?? new Type[0])
+            {
+                var type = kind.Name.ToLowerInvariant();
+                foreach (var field in kind.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
                 {
-                    foreach (var field in kind.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
-                    {
-                        _names.TryAdd((int)field.GetValue(null), (kind.Name.ToLowerInvariant(), field.Name));
-                    }
+                    var id = (int)field.GetValue(null);
+                    names.TryAdd(id, (type, field.Name));
+                    ids[(type, field.Name)] = id;
                 }
             }
-            return _names.TryGetValue(resid, out var entry) ? entry : throw new NotFoundException("Resource ID #0x" + resid.ToString("x"));
+            _ids = ids;
+            _names = names;
         }
 
         /// <summary>

@@ -6,10 +6,6 @@ namespace Android.Gestures
     /// </summary>
     public class Gesture : Java.Lang.Object
     {
-        public Gesture()
-        {
-        }
-
         internal Gesture(float dx, float dy)
         {
             Dx = dx;

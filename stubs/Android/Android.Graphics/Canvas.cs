@@ -11,10 +11,6 @@ namespace Android.Graphics
         private int _width;
         private int _height;
 
-        public Canvas()
-        {
-        }
-
         public Canvas(Bitmap bitmap)
         {
             _width = bitmap.Width;
@@ -31,10 +27,6 @@ namespace Android.Graphics
         /// The texts drawn so far, in order.
         /// </summary>
         public IList<string> DrawnTexts { get; } = new List<string>();
-
-        public int Width => _width;
-
-        public int Height => _height;
 
         public bool GetClipBounds(Rect bounds)
         {

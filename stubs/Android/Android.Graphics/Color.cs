@@ -15,10 +15,6 @@ namespace Android.Graphics
             _argb = argb;
         }
 
-        public Color(int r, int g, int b) : this(r, g, b, 255)
-        {
-        }
-
         public Color(int r, int g, int b, int a)
         {
             _argb = (a & 0xff) << 24 | (r & 0xff) << 16 | (g & 0xff) << 8 | (b & 0xff);
@@ -32,11 +28,7 @@ namespace Android.Graphics
 
         public byte B => (byte)_argb;
 
-        public int ToArgb() => _argb;
-
         public static Color Argb(int a, int r, int g, int b) => new Color(r, g, b, a);
-
-        public static Color Rgb(int r, int g, int b) => new Color(r, g, b);
 
         /// <summary>
         /// Parses #RRGGBB or #AARRGGBB.
@@ -54,9 +46,6 @@ namespace Android.Graphics
         public static Color Gray => new Color(unchecked((int)0xff888888));
         public static Color DarkGray => new Color(unchecked((int)0xff444444));
         public static Color LightGray => new Color(unchecked((int)0xffcccccc));
-        public static Color Red => new Color(unchecked((int)0xffff0000));
-        public static Color Green => new Color(unchecked((int)0xff00ff00));
-        public static Color Blue => new Color(unchecked((int)0xff0000ff));
 
         public static implicit operator int(Color color) => color._argb;
 

@@ -170,12 +170,13 @@ namespace Android.Host
         /// </summary>
         private void Touch(View view, int dx, int dy, bool longPress)
         {
-            var root = view.RootView;
             float x = view.Width / 2f, y = view.Height / 2f;
-            for (var v = view; v != root; v = (View)v.Parent)
+            var root = view;
+            while (root.Parent is View parent)
             {
-                x += v.Left;
-                y += v.Top;
+                x += root.Left;
+                y += root.Top;
+                root = parent;
             }
             root.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, x, y, 0));
             if (longPress)

@@ -158,15 +158,16 @@ namespace Android.Host
             while ((line = input.ReadLine()) != null)
             {
                 var (command, rest) = Split(line.Trim());
-                var target = rest.StartsWith("\"") ? Split(rest).Head : rest;
+                var (head, tail) = Split(rest);
+                var target = rest.StartsWith("\"") ? head : rest;
                 try
                 {
                     switch (command)
                     {
                         case "tap": Tap(target); break;
                         case "longtap": LongTap(target); break;
-                        case "type": Type(Split(rest).Head, Split(rest).Tail); break;
-                        case "swipe": Swipe(Split(rest).Head, Split(rest).Tail); break;
+                        case "type": Type(head, tail); break;
+                        case "swipe": Swipe(head, tail); break;
                         case "menu": Menu(target); break;
                         case "pick": Pick(target); break;
                         case "back": Back(); break;

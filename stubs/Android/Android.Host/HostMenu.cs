@@ -26,14 +26,6 @@ namespace Android.Host
             return item;
         }
 
-        public IMenuItem FindItem(int id) => _items.FirstOrDefault(i => i.ItemId == id);
-
-        public IMenuItem GetItem(int index) => Items[index];
-
-        public int Size() => _items.Count;
-
-        public void RemoveItem(int id) => _items.RemoveAll(i => i.ItemId == id);
-
         public void Clear() => _items.Clear();
     }
 }

@@ -34,7 +34,7 @@ namespace Android.Host
         /// <summary>
         /// The drawable resource of the icon, 0 if none.
         /// </summary>
-        public int IconResource { get; private set; }
+        public int IconResource => (Icon as ResourceDrawable)?.ResourceId ?? 0;
 
         public ShowAsAction ShowAsAction { get; private set; }
 
@@ -46,14 +46,7 @@ namespace Android.Host
 
         public IMenuItem SetIcon(int iconRes)
         {
-            IconResource = iconRes;
             Icon = iconRes == 0 ? null : new ResourceDrawable(iconRes);
-            return this;
-        }
-
-        public IMenuItem SetIcon(Drawable icon)
-        {
-            Icon = icon;
             return this;
         }
 

@@ -26,24 +26,6 @@ namespace Android.Host
 
         public override void Post(SendOrPostCallback d, object state) => _queue.Add((d, state));
 
-        public override void Send(SendOrPostCallback d, object state)
-        {
-            if (IsCurrent)
-            {
-                d(state);
-                return;
-            }
-            using (var done = new ManualResetEventSlim())
-            {
-                Post(s =>
-                {
-                    d(s);
-                    done.Set();
-                }, state);
-                done.Wait();
-            }
-        }
-
         public override void OperationStarted() => Interlocked.Increment(ref _operations);
 
         public override void OperationCompleted() => Interlocked.Decrement(ref _operations);
@@ -55,9 +37,8 @@ namespace Android.Host
         /// </summary>
         public void Pump()
         {
-            while (_queue.TryTake(out var item))
+            while (RunOne(0))
             {
-                item.Item1(item.Item2);
             }
         }
 

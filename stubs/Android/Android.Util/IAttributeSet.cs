@@ -6,12 +6,6 @@ namespace Android.Util
     /// </summary>
     public interface IAttributeSet
     {
-        int AttributeCount { get; }
-
-        string GetAttributeName(int index);
-
-        string GetAttributeValue(int index);
-
         string GetAttributeValue(string namespaceUri, string name);
     }
 }

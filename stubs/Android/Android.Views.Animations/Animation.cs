@@ -4,38 +4,15 @@ using System;
 namespace Android.Views.Animations
 {
     /// <summary>
-    /// A view animation; it ends as soon as it starts (AnimationStart then AnimationEnd).
+    /// A view animation; it ends as soon as it starts (AnimationEnd is raised at once).
     /// </summary>
     public abstract class Animation : Java.Lang.Object
     {
         public long Duration { get; set; }
 
-        public bool FillAfter { get; set; }
-
-        public event EventHandler<AnimationStartEventArgs> AnimationStart;
-
         public event EventHandler<AnimationEndEventArgs> AnimationEnd;
 
-        public event EventHandler<AnimationRepeatEventArgs> AnimationRepeat;
-
-        internal void Run()
-        {
-            AnimationStart?.Invoke(this, new AnimationStartEventArgs(this));
-            AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
-        }
-
-        /// <summary>
-        /// Arguments of AnimationStart.
-        /// </summary>
-        public class AnimationStartEventArgs : EventArgs
-        {
-            public AnimationStartEventArgs(Animation animation)
-            {
-                Animation = animation;
-            }
-
-            public Animation Animation { get; }
-        }
+        internal void Run() => AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
 
         /// <summary>
         /// Arguments of AnimationEnd.
@@ -43,19 +20,6 @@ namespace Android.Views.Animations
         public class AnimationEndEventArgs : EventArgs
         {
             public AnimationEndEventArgs(Animation animation)
-            {
-                Animation = animation;
-            }
-
-            public Animation Animation { get; }
-        }
-
-        /// <summary>
-        /// Arguments of AnimationRepeat.
-        /// </summary>
-        public class AnimationRepeatEventArgs : EventArgs
-        {
-            public AnimationRepeatEventArgs(Animation animation)
             {
                 Animation = animation;
             }

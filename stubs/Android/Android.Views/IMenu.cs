@@ -10,14 +10,6 @@ namespace Android.Views
 
         IMenuItem Add(int groupId, int itemId, int order, string title);
 
-        IMenuItem FindItem(int id);
-
-        IMenuItem GetItem(int index);
-
-        int Size();
-
-        void RemoveItem(int id);
-
         void Clear();
     }
 }

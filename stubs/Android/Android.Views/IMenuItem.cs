@@ -26,8 +26,6 @@ namespace Android.Views
 
         IMenuItem SetIcon(int iconRes);
 
-        IMenuItem SetIcon(Drawable icon);
-
         IMenuItem SetEnabled(bool enabled);
 
         IMenuItem SetVisible(bool visible);

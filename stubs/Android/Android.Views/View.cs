@@ -48,8 +48,6 @@ namespace Android.Views
 
         public int Id { get; set; } = NoId;
 
-        public Java.Lang.Object Tag { get; set; }
-
         public IViewParent Parent { get; internal set; }
 
         public Resources Resources => Context?.Resources ?? Resources.System;
@@ -86,8 +84,6 @@ namespace Android.Views
 
         public TextAlignment TextAlignment { get; set; }
 
-        public float Alpha { get; set; } = 1f;
-
         public float Rotation { get; set; }
 
         public int PaddingLeft { get; private set; }
@@ -113,10 +109,6 @@ namespace Android.Views
         public int MeasuredWidth { get; private set; }
 
         public int MeasuredHeight { get; private set; }
-
-        public bool IsLayoutRequested { get; private set; }
-
-        public View RootView => Parent is View p ? p.RootView : this;
         #endregion
 
         #region Events
@@ -163,17 +155,10 @@ namespace Android.Views
 
         public virtual void RequestLayout()
         {
-            IsLayoutRequested = true;
         }
 
         public void RefreshDrawableState()
         {
-        }
-
-        public bool Post(Action action)
-        {
-            Host.Device.Current.Post(action);
-            return true;
         }
 
         public View FindViewById(int id) => FindViewTraversal(id);
@@ -207,10 +192,6 @@ namespace Android.Views
         }
 
         public void StartAnimation(Animations.Animation animation) => animation.Run();
-
-        public void ClearAnimation()
-        {
-        }
 
         public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
         #endregion
@@ -264,7 +245,6 @@ namespace Android.Views
             Top = t;
             Right = r;
             Bottom = b;
-            IsLayoutRequested = false;
             OnLayout(changed, l, t, r, b);
         }
 

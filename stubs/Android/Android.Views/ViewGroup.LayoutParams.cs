@@ -30,8 +30,8 @@ namespace Android.Views
             /// From layout_width / layout_height of a layout XML element.
             /// </summary>
             public LayoutParams(Context c, IAttributeSet attrs)
-                : this(LayoutXml.Dimension(c, attrs.GetAttributeValue(LayoutXml.AndroidNs, "layout_width")),
-                       LayoutXml.Dimension(c, attrs.GetAttributeValue(LayoutXml.AndroidNs, "layout_height")))
+                : this(LayoutXml.Dimension(attrs.GetAttributeValue(LayoutXml.AndroidNs, "layout_width")),
+                       LayoutXml.Dimension(attrs.GetAttributeValue(LayoutXml.AndroidNs, "layout_height")))
             {
             }
 

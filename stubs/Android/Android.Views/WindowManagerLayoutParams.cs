@@ -10,8 +10,6 @@ namespace Android.Views
         {
         }
 
-        public int X { get; set; }
-
         public int Y { get; set; }
 
         public GravityFlags Gravity { get; set; }

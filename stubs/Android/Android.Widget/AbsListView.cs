@@ -14,7 +14,6 @@ namespace Android.Widget
     public abstract class AbsListView : AdapterView<IListAdapter>
     {
         private readonly Observer _observer;
-        private readonly List<int> _viewTypes = new List<int>();
         private IListAdapter _adapter;
         private bool _dataChanged;
         private int _downPosition = -1;
@@ -107,7 +106,8 @@ namespace Android.Widget
         }
 
         /// <summary>
-        /// Asks the adapter for every item view, handing back the old view of the same type.
+        /// Asks the adapter for every item view, handing back the old view at the same position
+        /// (all item views are of one type).
         /// </summary>
         private void Populate()
         {
@@ -117,15 +117,10 @@ namespace Android.Widget
             {
                 old.Add(GetChildAt(i));
             }
-            var oldTypes = new List<int>(_viewTypes);
             RemoveAllViews();
-            _viewTypes.Clear();
             for (var i = 0; i < (_adapter?.Count ?? 0); i++)
             {
-                var type = _adapter.GetItemViewType(i);
-                var view = _adapter.GetView(i, i < old.Count && oldTypes[i] == type ? old[i] : null, this);
-                _viewTypes.Add(type);
-                AddView(view);
+                AddView(_adapter.GetView(i, i < old.Count ? old[i] : null, this));
             }
         }
 
@@ -146,8 +141,6 @@ namespace Android.Widget
                 _owner._dataChanged = true;
                 _owner.RequestLayout();
             }
-
-            public override void OnInvalidated() => OnChanged();
         }
     }
 }

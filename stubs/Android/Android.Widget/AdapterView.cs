@@ -25,8 +25,6 @@ namespace Android.Widget
 
         internal abstract IAdapter RawAdapter { get; }
 
-        public Java.Lang.Object GetItemAtPosition(int position) => RawAdapter?.GetItem(position);
-
         public bool PerformItemClick(View view, int position, long id)
         {
             if (ItemClick == null)

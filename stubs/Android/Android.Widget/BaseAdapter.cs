@@ -15,27 +15,13 @@ namespace Android.Widget
 
         public abstract int Count { get; }
 
-        public virtual bool HasStableIds => false;
-
-        public virtual bool IsEmpty => Count == 0;
-
-        public virtual int ViewTypeCount => 1;
-
         public abstract Java.Lang.Object GetItem(int position);
 
         public abstract long GetItemId(int position);
 
-        public virtual int GetItemViewType(int position) => 0;
-
         public abstract View GetView(int position, View convertView, ViewGroup parent);
 
-        public virtual bool AreAllItemsEnabled() => true;
-
-        public virtual bool IsEnabled(int position) => true;
-
-        public void NotifyDataSetChanged() => _observers.ToArray().ToList().ForEach(o => o.OnChanged());
-
-        public void NotifyDataSetInvalidated() => _observers.ToArray().ToList().ForEach(o => o.OnInvalidated());
+        public void NotifyDataSetChanged() => _observers.ToList().ForEach(o => o.OnChanged());
 
         public void RegisterDataSetObserver(DataSetObserver observer) => _observers.Add(observer);
 

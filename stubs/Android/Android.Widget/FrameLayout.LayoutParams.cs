@@ -8,17 +8,12 @@ namespace Android.Widget
     public partial class FrameLayout
     {
         /// <summary>
-        /// Layout params with a gravity.
+        /// Layout params of a frame's child (size and margins).
         /// </summary>
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height)
             {
-            }
-
-            public LayoutParams(int width, int height, GravityFlags gravity) : base(width, height)
-            {
-                Gravity = gravity;
             }
 
             public LayoutParams(ViewGroup.LayoutParams source) : base(source)
@@ -28,8 +23,6 @@ namespace Android.Widget
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
             {
             }
-
-            public GravityFlags Gravity { get; set; } = GravityFlags.NoGravity;
         }
     }
 }

@@ -7,7 +7,7 @@ using Android.Views;
 namespace Android.Widget
 {
     /// <summary>
-    /// Lays its children over each other at its top-left (or by their gravity).
+    /// Lays its children over each other at its top-left (inside padding and margins).
     /// </summary>
     public partial class FrameLayout : ViewGroup
     {
@@ -52,9 +52,8 @@ namespace Android.Widget
                 if (child.Visibility != ViewStates.Gone)
                 {
                     var lp = (LayoutParams)child.LayoutParameters;
-                    var g = (int)lp.Gravity;
-                    var left = (g & 7) == 1 ? (r - l - child.MeasuredWidth) / 2 : (g & 7) == 5 ? r - l - PaddingRight - lp.RightMargin - child.MeasuredWidth : PaddingLeft + lp.LeftMargin;
-                    var top = (g & 0x70) == 16 ? (b - t - child.MeasuredHeight) / 2 : (g & 0x70) == 80 ? b - t - PaddingBottom - lp.BottomMargin - child.MeasuredHeight : PaddingTop + lp.TopMargin;
+                    var left = PaddingLeft + lp.LeftMargin;
+                    var top = PaddingTop + lp.TopMargin;
                     child.Layout(left, top, left + child.MeasuredWidth, top + child.MeasuredHeight);
                 }
             }

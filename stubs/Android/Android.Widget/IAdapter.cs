@@ -11,17 +11,9 @@ namespace Android.Widget
     {
         int Count { get; }
 
-        bool HasStableIds { get; }
-
-        bool IsEmpty { get; }
-
-        int ViewTypeCount { get; }
-
         Java.Lang.Object GetItem(int position);
 
         long GetItemId(int position);
-
-        int GetItemViewType(int position);
 
         View GetView(int position, View convertView, ViewGroup parent);
 

@@ -6,8 +6,5 @@ namespace Android.Widget
     /// </summary>
     public interface IListAdapter : IAdapter
     {
-        bool AreAllItemsEnabled();
-
-        bool IsEnabled(int position);
     }
 }

@@ -30,14 +30,12 @@ namespace Android.Widget
 
         public void SetColorFilter(Color color) => ColorFilter = color;
 
-        public void ClearColorFilter() => ColorFilter = null;
-
         /// <summary>
         /// Wraps its image, as the host measures an image by its drawable: a placeholder image counts as a 48dp icon.
         /// </summary>
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
         {
-            var size = ImageResource != 0 ? (int)(48 * Resources.DisplayMetrics.Density) : 0;
+            var size = ImageResource != 0 ? (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 48, Resources.DisplayMetrics) : 0;
             SetMeasuredDimension(ResolveSize(size + PaddingLeft + PaddingRight, widthMeasureSpec), ResolveSize(size + PaddingTop + PaddingBottom, heightMeasureSpec));
         }
     }

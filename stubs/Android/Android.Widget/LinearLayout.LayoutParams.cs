@@ -1,7 +1,5 @@
 // Stand-in for Android.Widget.LinearLayout.LayoutParams (Android host API)
-using System.Globalization;
 using Android.Content;
-using Android.Host;
 using Android.Util;
 using Android.Views;
 
@@ -10,7 +8,7 @@ namespace Android.Widget
     public partial class LinearLayout
     {
         /// <summary>
-        /// Layout params with a weight and a gravity.
+        /// Layout params with a weight.
         /// </summary>
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
@@ -28,19 +26,14 @@ namespace Android.Widget
                 if (source is LayoutParams lp)
                 {
                     Weight = lp.Weight;
-                    Gravity = lp.Gravity;
                 }
             }
 
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs)
             {
-                var weight = attrs.GetAttributeValue(LayoutXml.AndroidNs, "layout_weight");
-                Weight = weight == null ? 0 : float.Parse(weight, CultureInfo.InvariantCulture);
             }
 
             public float Weight { get; set; }
-
-            public GravityFlags Gravity { get; set; } = GravityFlags.NoGravity;
         }
     }
 }

@@ -24,11 +24,6 @@ namespace Android.Widget
 
         public Orientation Orientation { get; set; }
 
-        /// <summary>
-        /// The total weight leftover space is shared by; the children's sum when not above 0.
-        /// </summary>
-        public float WeightSum { get; set; } = -1;
-
         public void SetGravity(GravityFlags gravity) => _gravity = gravity;
 
         #region Layout params
@@ -58,18 +53,17 @@ namespace Android.Widget
             foreach (var child in children)
             {
                 var lp = Params(child);
-                var mainMargins = vertical ? lp.TopMargin + lp.BottomMargin : lp.LeftMargin + lp.RightMargin;
-                Measure(child, vertical, GetChildMeasureSpec(mainSpec, mainPadding + mainMargins + (weights > 0 ? 0 : total), vertical ? lp.Height : lp.Width), crossSpec, crossPadding);
-                total += Main(child, vertical) + mainMargins;
+                var used = weights > 0 ? 0 : total;
+                MeasureChildWithMargins(child, widthMeasureSpec, vertical ? 0 : used, heightMeasureSpec, vertical ? used : 0);
+                total += Main(child, vertical) + (vertical ? lp.TopMargin + lp.BottomMargin : lp.LeftMargin + lp.RightMargin);
             }
             var mainSize = ResolveSize(total + mainPadding, mainSpec);
             if (weights > 0 && MeasureSpec.GetMode(mainSpec) != MeasureSpecMode.Unspecified)
             {
                 var extra = mainSize - mainPadding - total;
-                var sum = WeightSum > 0 ? WeightSum : weights;
                 foreach (var child in children.Where(c => Params(c).Weight > 0))
                 {
-                    var share = (int)(extra * Params(child).Weight / sum);
+                    var share = (int)(extra * Params(child).Weight / weights);
                     Measure(child, vertical, MeasureSpec.MakeMeasureSpec(Math.Max(0, Main(child, vertical) + share), MeasureSpecMode.Exactly), crossSpec, crossPadding);
                 }
             }
@@ -88,12 +82,11 @@ namespace Android.Widget
             var used = children.Sum(c => Main(c, vertical) + (vertical ? Params(c).TopMargin + Params(c).BottomMargin : Params(c).LeftMargin + Params(c).RightMargin));
             var free = vertical ? b - t - PaddingTop - PaddingBottom - used : r - l - PaddingLeft - PaddingRight - used;
             var mainGravity = vertical ? (int)_gravity & 0x70 : (int)_gravity & 7;
+            var crossGravity = vertical ? (int)_gravity & 7 : (int)_gravity & 0x70;
             var pos = (vertical ? PaddingTop : PaddingLeft) + (mainGravity == 16 || mainGravity == 1 ? free / 2 : mainGravity == 80 || mainGravity == 5 ? free : 0);
             foreach (var child in children)
             {
                 var lp = Params(child);
-                var gravity = (int)(lp.Gravity != GravityFlags.NoGravity ? lp.Gravity : _gravity);
-                var crossGravity = vertical ? gravity & 7 : gravity & 0x70;
                 var crossSpace = vertical ? r - l - PaddingLeft - PaddingRight : b - t - PaddingTop - PaddingBottom;
                 var crossSize = vertical ? child.MeasuredWidth : child.MeasuredHeight;
                 var crossBefore = vertical ? lp.LeftMargin : lp.TopMargin;

@@ -1,6 +1,5 @@
 // Stand-in for Android.Widget.ListView (Android host API)
 using Android.Content;
-using Android.Graphics.Drawables;
 using Android.Util;
 
 namespace Android.Widget
@@ -17,9 +16,5 @@ namespace Android.Widget
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
-
-        public Drawable Divider { get; set; }
-
-        public int DividerHeight { get; set; }
     }
 }

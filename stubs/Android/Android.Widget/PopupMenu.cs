@@ -21,7 +21,6 @@ namespace Android.Widget
 
         public PopupMenu(Context context, View anchor, GravityFlags gravity)
         {
-            Anchor = anchor;
         }
 
         public PopupMenu(Context context, View anchor, GravityFlags gravity, int popupStyleAttr, int popupStyleRes) : this(context, anchor, gravity)
@@ -30,16 +29,7 @@ namespace Android.Widget
 
         public IMenu Menu => _menu;
 
-        public View Anchor { get; }
-
-        /// <summary>
-        /// Whether item icons are shown (set through mPopup's setForceShowIcon).
-        /// </summary>
-        internal bool ForceShowIcon => mPopup.ForceShowIcon;
-
         public event EventHandler<MenuItemClickEventArgs> MenuItemClick;
-
-        public event EventHandler<DismissEventArgs> DismissEvent;
 
         public void Show() => Device.Current.Popup = this;
 
@@ -48,7 +38,6 @@ namespace Android.Widget
             if (Device.Current.Popup == this)
             {
                 Device.Current.Popup = null;
-                DismissEvent?.Invoke(this, new DismissEventArgs(this));
             }
         }
 
@@ -78,27 +67,15 @@ namespace Android.Widget
         }
 
         /// <summary>
-        /// Arguments of DismissEvent.
-        /// </summary>
-        public class DismissEventArgs : EventArgs
-        {
-            public DismissEventArgs(PopupMenu menu)
-            {
-                Menu = menu;
-            }
-
-            public PopupMenu Menu { get; }
-        }
-
-        /// <summary>
         /// The popup's window helper, reached by reflection like the platform's.
         /// </summary>
         private sealed class MenuPopupHelper : Java.Lang.Object
         {
-            internal bool ForceShowIcon { get; private set; }
-
-            // Named like the platform's Java method, which callers look up by name.
-            private void setForceShowIcon(bool forceShow) => ForceShowIcon = forceShow;
+            // Named like the platform's Java method, which callers look up by name; the stand-in
+            // draws no icons, so forcing them on changes nothing.
+            private void setForceShowIcon(bool forceShow)
+            {
+            }
         }
     }
 }

@@ -17,11 +17,5 @@ namespace Android.Widget
         public ProgressBar(Context context, IAttributeSet attrs) : this(context)
         {
         }
-
-        public bool Indeterminate { get; set; } = true;
-
-        public int Progress { get; set; }
-
-        public int Max { get; set; } = 100;
     }
 }

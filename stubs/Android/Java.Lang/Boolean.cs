@@ -17,7 +17,5 @@ namespace Java.Lang
         /// The class of the primitive boolean (boolean.class).
         /// </summary>
         public static Class Type => new Class(typeof(bool));
-
-        public bool BooleanValue() => Value;
     }
 }

@@ -17,10 +17,7 @@ namespace Java.Lang
 
         public Object(IntPtr handle, JniHandleOwnership transfer)
         {
-            Handle = handle;
         }
-
-        public IntPtr Handle { get; private set; }
 
         /// <summary>
         /// The runtime class of this object, for reflection the Java way.
