@@ -27,7 +27,7 @@ namespace TimeTracker.Tests
             Assert.Equal("ProjectHoursList", app.Device.CurrentActivity.GetType().Name);
             var screen = app.Device.Screen();
             Assert.True(screen.IndexOf("P100 Website relaunch") < screen.IndexOf("P200 Mobile app"), screen);
-            Assert.Contains("[drawn: 4.00]", screen);
+            Assert.Contains("[drawn: ●#FF96C03A | 4.00]", screen);
 
             app.Device.Swipe("Details", "left");
             Assert.DoesNotContain("Website relaunch", app.Device.Screen());
@@ -57,19 +57,19 @@ namespace TimeTracker.Tests
             var day = SelectWorkDay(app.Device, 1);
             app.Device.Menu("contextmenu_icon");
             app.Device.Pick("Show details of a selected day");
-            app.Device.Tap(app.Device.Views.SkipWhile(v => (v as Android.Widget.TextView)?.Text != "Billable Hours").First(v => (v as Android.Widget.TextView)?.Text == "»"));
+            app.Device.Tap("»#4");
             app.Device.Tap("Work order");
             Assert.Equal("WorkOrderHoursList", app.Device.CurrentActivity.GetType().Name);
             Assert.Contains("WO-1001 Repair cooling unit, Main Street 5", app.Device.Screen());
-            Assert.Contains("[drawn: 1.50]", app.Device.Screen());
+            Assert.Contains("[drawn: ●#FF96C03A | 1.50]", app.Device.Screen());
 
             // w-2 is the day before, or the Friday before a Monday.
             for (var i = 0; i < 3 && !app.Device.Screen().Contains("WO-1002"); i++)
             {
                 app.Device.Swipe("lvWorkOrderHoursList", "right");
             }
-            Assert.Contains("[drawn: 2.00]", app.Device.Screen());
-            Assert.DoesNotContain("[drawn: 1.50]", app.Device.Screen());
+            Assert.Contains("[drawn: ●#FF96C03A | 2.00]", app.Device.Screen());
+            Assert.DoesNotContain("[drawn: ●#FF96C03A | 1.50]", app.Device.Screen());
 
             app.Device.Menu("icons8_plus_filled_50");
             app.Device.Tap("Work order");

@@ -1,10 +1,11 @@
 // Stand-in for Android.Graphics.Canvas (Android host API)
+using System;
 using System.Collections.Generic;
 
 namespace Android.Graphics
 {
     /// <summary>
-    /// A drawing surface that draws nothing but keeps the texts drawn on it.
+    /// A drawing surface that draws nothing but keeps the texts, circles and arcs drawn on it.
     /// </summary>
     public class Canvas : Java.Lang.Object
     {
@@ -24,7 +25,7 @@ namespace Android.Graphics
         }
 
         /// <summary>
-        /// The texts drawn so far, in order.
+        /// The texts drawn so far, in order, with circles as ●colour and arcs as ◔colour sweep°.
         /// </summary>
         public IList<string> DrawnTexts { get; } = new List<string>();
 
@@ -36,16 +37,12 @@ namespace Android.Graphics
 
         public void DrawText(string text, float x, float y, Paint paint) => DrawnTexts.Add(text);
 
-        public void DrawCircle(float cx, float cy, float radius, Paint paint)
-        {
-        }
+        public void DrawCircle(float cx, float cy, float radius, Paint paint) => DrawnTexts.Add("●" + paint.Color);
 
         public void DrawRect(float left, float top, float right, float bottom, Paint paint)
         {
         }
 
-        public void DrawArc(RectF oval, float startAngle, float sweepAngle, bool useCenter, Paint paint)
-        {
-        }
+        public void DrawArc(RectF oval, float startAngle, float sweepAngle, bool useCenter, Paint paint) => DrawnTexts.Add("◔" + paint.Color + " " + Math.Round(sweepAngle) + "°");
     }
 }

@@ -17,18 +17,25 @@ namespace Android.Host
         #region Finding views
         /// <summary>
         /// A view on the top window (dialog, else activity) by id name (Resource.Id), text,
-        /// drawn text, hint, type name, or text containing the key; visible views only.
+        /// drawn text, hint, type name, or text containing the key; visible views only. A key
+        /// ending in #N (N ≥ 1) takes the N-th view, in tree order, that the rest names that way.
         /// </summary>
         public View Find(string key)
         {
+            var hash = key.LastIndexOf('#');
+            var nth = hash > 0 && int.TryParse(key.Substring(hash + 1), out var n) && n >= 1 ? n : 0;
+            var name = nth > 0 ? key.Substring(0, hash) : key;
             var views = VisibleViews(TopRoot).ToList();
-            var id = Resources.GetIdentifier(key, "id", null);
-            return (id != 0 ? views.FirstOrDefault(v => v.Id == id) : null)
-                ?? views.FirstOrDefault(v => v is TextView t && t.Text == key)
-                ?? views.FirstOrDefault(v => DrawnTexts(v).Contains(key))
-                ?? views.FirstOrDefault(v => v is TextView t && t.Hint == key)
-                ?? views.FirstOrDefault(v => v.GetType().Name == key)
-                ?? views.FirstOrDefault(v => v is TextView t && t.Text.IndexOf(key, StringComparison.OrdinalIgnoreCase) >= 0)
+            var id = Resources.GetIdentifier(name, "id", null);
+            return new Func<View, bool>[]
+            {
+                v => id != 0 && v.Id == id,
+                v => v is TextView t && t.Text == name,
+                v => DrawnTexts(v).Contains(name),
+                v => v is TextView t && t.Hint == name,
+                v => v.GetType().Name == name,
+                v => v is TextView t && t.Text.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0,
+            }.Select(matches => views.Where(matches).ToList()).FirstOrDefault(found => found.Count > 0)?.ElementAtOrDefault(Math.Max(nth, 1) - 1)
                 ?? throw new ArgumentException("No view '" + key + "' on the screen");
         }
 

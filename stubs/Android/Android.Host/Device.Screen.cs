@@ -133,7 +133,7 @@ namespace Android.Host
         }
 
         /// <summary>
-        /// The texts the view's own OnDraw draws at its current size.
+        /// The texts, circles and arcs the view's own OnDraw draws at its current size.
         /// </summary>
         private static IList<string> DrawnTexts(View view)
         {
@@ -175,7 +175,7 @@ namespace Android.Host
                         case "screen": break;
                         case "quit": return;
                         default:
-                            output.WriteLine("commands: tap|longtap <id|text>, type <id|text> <text>, swipe <id|text> left|right|up|down, menu <item>, pick <item>, back, wait, screen, quit (quote targets with spaces)");
+                            output.WriteLine("commands: tap|longtap <id|text>[#N], type <id|text> <text>, swipe <id|text> left|right|up|down, menu <item>, pick <item>, back, wait, screen, quit (quote targets with spaces)");
                             continue;
                     }
                 }
