@@ -20,7 +20,7 @@ namespace TimeTracker.Core
         /// </summary>
         internal EmpDailyScheduleRow Schedule { get; set; }
 
-        public bool EnableDayEditOptions => Schedule != null && Schedule.IsEditable;
+        public bool EnableDayEditOptions => Schedule != null && Schedule.IsEditable && !Schedule.Confirmed;
 
         public bool EnableConfirmationOptions => Schedule != null && Schedule.IsConfirmable;
 

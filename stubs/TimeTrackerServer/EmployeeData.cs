@@ -82,7 +82,7 @@ namespace TimeTrackerServer
                     ["PlannedEnd"] = Account.Format(day + _a.PlannedStart + TimeSpan.FromHours(hours)),
                     ["IsManualResultsBased"] = _a.ManualResultDays.Contains(day),
                     ["DayStatus"] = closed ? "Closed" : confirmed ? "Confirmed" : "Open",
-                    ["IsEditable"] = !closed && !confirmed,
+                    ["IsEditable"] = !closed,
                     ["IsConfirmable"] = _a.IsConfirmable(day),
                     ["Confirmed"] = confirmed,
                     ["SyncRequiredRes"] = Clockings(day).Any(c => c["EndTime"] == null) ? "TRUE" : "FALSE"

@@ -99,6 +99,7 @@ namespace TimeTracker.Tests
             Assert.All(new[] { LongTitle(WorkDay(-1)), Strings.DayStatusHeaderIntervals, Strings.DayStatusHeaderResults, Strings.DayStatusHeaderNotes, Strings.JobHours, "08:00 - 12:00" },
                 text => Assert.Contains(text, screen));
             Assert.Equal(2, device.Views.OfType<Weltador.Uma.Controls.Calendar.Android.Common.PieChart>().Count());
+            Assert.Contains("ChartView* [drawn: ●#FF96C03A]", screen);
 
             device.Tap("!");
             Assert.Contains("-- dialog --", device.Screen());
@@ -220,8 +221,10 @@ namespace TimeTracker.Tests
             device.Back();
 
             device.LongTap(Cell(device, WorkDay(-1)));
+            Assert.False(device.Find<View>(Strings.ButtonTitleIn).Clickable);
             device.Tap(Strings.ButtonTitleUnconfirm);
             Assert.Contains(Strings.ButtonTitleConfirm, device.Screen());
+            Assert.True(device.Find<View>(Strings.ButtonTitleIn).Clickable);
             device.Back();
             Sync(device);
             Assert.Equal((false, true), (AppData().GetSchedule(WorkDay(-1)).Confirmed, AppData().GetSchedule(WorkDay(-2)).Confirmed));
