@@ -5,7 +5,7 @@ cd "$(dirname "$0")"
 PORT=${PORT:-5080}
 dotnet build stubs/TimeTrackerServer/TimeTrackerServer.csproj -o .build/server -v q -nologo
 dotnet build stubs/Device/Device.csproj -o .build/device -v q -nologo
-dotnet .build/server/TimeTrackerServer.dll "$PORT" &
+TIMETRACKER_SERVER_STATE=${TIMETRACKER_SERVER_STATE:-$PWD/.build/server-state.json} dotnet .build/server/TimeTrackerServer.dll "$PORT" &
 SERVER=$!
 trap 'kill $SERVER' EXIT
 sleep 1

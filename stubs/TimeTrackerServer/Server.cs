@@ -10,16 +10,16 @@ namespace TimeTrackerServer
 {
     /// <summary>
     /// Serves POST /api/login, /api/changepassword and /api/sync on http://127.0.0.1:port/ with
-    /// JSON bodies, over a Store loaded from the seed file.
+    /// JSON bodies, over a Store loaded from the seed file (and the state file, when one is given).
     /// </summary>
     public class Server
     {
         private readonly HttpListener _listener = new HttpListener();
         private readonly Store _store;
 
-        public Server(int port, string seedPath = null)
+        public Server(int port, string seedPath = null, string statePath = null)
         {
-            _store = new Store(seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            _store = new Store(seedPath ?? Path.Combine(AppContext.BaseDirectory, "seed.json"), statePath);
             _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
         }
 

@@ -1,6 +1,7 @@
-// Stand-in of the TimeTracker server: the accounts, sign-in and sync, kept in memory.
+// Stand-in of the TimeTracker server: the accounts, sign-in and sync, kept in memory and, when given a state file, in it.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -10,7 +11,8 @@ namespace TimeTrackerServer
     /// <summary>
     /// The server's data, loaded from the seed file and changed in memory: sign-in, password change
     /// and sync (apply the app's changes, answer with the employee's data). Each call returns an
-    /// HTTP status and a JSON body.
+    /// HTTP status and a JSON body. With a state file, the sessions, passwords, confirmations and
+    /// rows are loaded from it when it exists and written back after each change.
     /// </summary>
     public class Store
     {
@@ -24,15 +26,21 @@ namespace TimeTrackerServer
         private readonly Dictionary<string, List<JsonObject>> _lists = new Dictionary<string, List<JsonObject>>();
         private readonly List<Account> _accounts;
         private readonly Dictionary<string, Account> _sessions = new Dictionary<string, Account>();
+        private readonly string _statePath;
 
-        public Store(string seedPath)
+        public Store(string seedPath, string statePath = null)
         {
+            _statePath = statePath;
             var seed = JsonNode.Parse(File.ReadAllText(seedPath)).AsObject();
             foreach (var list in seed["lists"].AsObject())
             {
                 _lists[list.Key] = list.Value.AsArray().Select((r, i) => { var row = r.DeepClone().AsObject(); row["RowId"] = i + 1; return row; }).ToList();
             }
             _accounts = seed["accounts"].AsArray().Select(a => Account.FromSeed(a.AsObject(), StoredTables)).ToList();
+            if (File.Exists(_statePath ?? ""))
+            {
+                LoadState(JsonNode.Parse(File.ReadAllText(_statePath)).AsObject());
+            }
         }
 
         public (int Status, JsonObject Body) Login(JsonObject request)
@@ -46,6 +54,7 @@ namespace TimeTrackerServer
                 }
                 var token = Guid.NewGuid().ToString("N");
                 _sessions[token] = account;
+                SaveState();
                 var body = new JsonObject { ["token"] = token, ["name"] = account.Name, ["mustChangePassword"] = account.MustChangePassword };
                 if (account.MustChangePassword)
                 {
@@ -75,6 +84,7 @@ namespace TimeTrackerServer
                 }
                 account.Password = newPassword;
                 account.MustChangePassword = false;
+                SaveState();
                 return (200, Message("The password was changed."));
             }
         }
@@ -105,6 +115,7 @@ namespace TimeTrackerServer
                         errors.Add(new JsonObject { ["table"] = (string)change["table"], ["rowId"] = (long)change["rowId"], ["message"] = error });
                     }
                 }
+                SaveState();
                 return (200, new JsonObject { ["tables"] = new EmployeeData(account, _lists).Build(), ["errors"] = errors });
             }
         }
@@ -172,6 +183,49 @@ namespace TimeTrackerServer
         private Account Find(string user, string password)
         {
             return _accounts.FirstOrDefault(a => string.Equals(a.User, user, StringComparison.OrdinalIgnoreCase) && a.Password == password && !string.IsNullOrEmpty(password));
+        }
+
+        /// <summary>
+        /// State file → the accounts it names and the sessions of those accounts.
+        /// </summary>
+        private void LoadState(JsonObject state)
+        {
+            foreach (var saved in state["accounts"].AsObject())
+            {
+                var account = _accounts.First(a => a.User == saved.Key);
+                account.Password = (string)saved.Value["password"];
+                account.MustChangePassword = (bool)saved.Value["mustChangePassword"];
+                account.ConfirmedDays = new HashSet<DateTime>(saved.Value["confirmedDays"].AsArray().Select(d => DateTime.Parse((string)d, CultureInfo.InvariantCulture)));
+                account.Tables = saved.Value["tables"].AsObject().ToDictionary(t => t.Key, t => t.Value.AsArray().Select(r => r.DeepClone().AsObject()).ToList());
+            }
+            foreach (var session in state["sessions"].AsObject())
+            {
+                _sessions[session.Key] = _accounts.First(a => a.User == (string)session.Value);
+            }
+        }
+
+        /// <summary>
+        /// Writes the sessions and, per account, the password, confirmations and rows to the state file.
+        /// </summary>
+        private void SaveState()
+        {
+            if (_statePath == null)
+            {
+                return;
+            }
+            var accounts = new JsonObject();
+            foreach (var a in _accounts)
+            {
+                accounts[a.User] = new JsonObject
+                {
+                    ["password"] = a.Password,
+                    ["mustChangePassword"] = a.MustChangePassword,
+                    ["confirmedDays"] = new JsonArray(a.ConfirmedDays.Select(d => (JsonNode)Account.Format(d)).ToArray()),
+                    ["tables"] = new JsonObject(a.Tables.Select(t => KeyValuePair.Create(t.Key, (JsonNode)new JsonArray(t.Value.Select(r => (JsonNode)r.DeepClone()).ToArray()))))
+                };
+            }
+            var sessions = new JsonObject(_sessions.Select(s => KeyValuePair.Create(s.Key, (JsonNode)s.Value.User)));
+            File.WriteAllText(_statePath, new JsonObject { ["sessions"] = sessions, ["accounts"] = accounts }.ToJsonString());
         }
 
         private static JsonObject Message(string message) => new JsonObject { ["message"] = message };
