@@ -526,33 +526,37 @@ namespace com.weltatro.timetracker10.android
             TransitionEditMapper.RegisterAction(typeof(WorkOrderCodingRow), Command.FromMethod<TransitionData>(EditWorkOrderHoursTransition));
         }
 
+        private void EditNoteTransition(TransitionData transition) => EditTransition<TimeRegNotesRow>(transition, NavigationLocations.TimeRegNotes,
+            (day, note) => Global.NotesParamGlobal = new NotesParameters(day) { Note = note });
+
+        private void EditClockingTransition(TransitionData transition) => EditTransition<TimePersDiaryClockingRow>(transition, NavigationLocations.Clockings,
+            (day, clocking) => Global.ClockingParamGlobal = new ClockingParameters(day) { Type = ClockingParameters.ClockingType.EditClockingIntervals, ClockingRow = clocking });
+
+        private void EditProjectHoursTransition(TransitionData transition) => EditTransition<ProjectTransactionRow>(transition, NavigationLocations.ProjectHours,
+            (day, line) => Global.ProjectHoursParamGlobal = new ProjectHoursParameters(day) { ProjectHoursLine = line });
+
+        private void EditWageCodeHoursTransition(TransitionData transition) => EditTransition<TimePersDiaryResultRow>(transition, NavigationLocations.WageCodeHours,
+            (day, line) => Global.WageCodeHoursParamGlobal = new WageCodeHoursParameters(day) { WageHoursLine = line });
+
+        private void EditWorkOrderHoursTransition(TransitionData transition) => EditTransition<WorkOrderCodingRow>(transition, NavigationLocations.WorkOrderHours,
+            (day, line) => Global.WorkOrderHoursParamGlobal = new WorkOrderHoursParameters(day) { WorkOrderCodingRow = line });
+
         /// <summary>
-        /// Only fetches the record; nothing is done with it.
+        /// Opens the form of a pending change as the day details and hours lists do: the form's
+        /// Global slot gets the record's day and the record as the line to edit. A pending delete
+        /// or a record outside the calendar opens nothing.
         /// </summary>
-        private void EditNoteTransition(TransitionData transition)
+        private void EditTransition<T>(TransitionData transition, NavigationLocation form, Action<DayVM, T> setParameters) where T : SyncedRowBase, IDayRow, new()
         {
-            var record = TransitionEditMapper.GetTransitionRecord<TimeRegNotesRow>(transition);
+            var record = TransitionEditMapper.GetTransitionRecord<T>(transition);
+            var day = record == null || _calendar.VM.IsPendingDelete(record) ? null : _calendar.VM.GetDay(record.AccountDate);
+            if (day != null)
+            {
+                setParameters(_calendar.VM.GetProjectHoursVm((TimeTrackerDay)day), record);
+                _navigationService.NavigateTo(form);
+            }
         }
 
-        private void EditClockingTransition(TransitionData transition)
-        {
-            var record = TransitionEditMapper.GetTransitionRecord<TimePersDiaryClockingRow>(transition);
-        }
-
-        private void EditProjectHoursTransition(TransitionData transition)
-        {
-            var record = TransitionEditMapper.GetTransitionRecord<ProjectTransactionRow>(transition);
-        }
-
-        private void EditWageCodeHoursTransition(TransitionData transition)
-        {
-            var record = TransitionEditMapper.GetTransitionRecord<TimePersDiaryResultRow>(transition);
-        }
-
-        private void EditWorkOrderHoursTransition(TransitionData transition)
-        {
-            var record = TransitionEditMapper.GetTransitionRecord<WorkOrderCodingRow>(transition);
-        }
         /// <summary>
         /// Configuration error  message dialog pop up.
         /// Shown when no data is configured.

@@ -95,6 +95,11 @@ namespace TimeTracker.Tests
             Assert.Equal("SyncMonitor", Top(app));
             Assert.Contains("Synchronized", app.Device.Screen());
             Assert.Contains("(Created)", app.Device.Screen());
+            app.Device.Tap("(Created)");
+            Assert.Equal("TimeRegNotes", Top(app));
+            Assert.Equal("pending", app.Device.Find<EditText>("Note").Text);
+            app.Device.Back();
+            Assert.Equal("SyncMonitor", Top(app));
 
             app.Device.Tap("Sync now");
             Assert.True(app.Device.WaitUntil(() => Top(app) == "MainActivity"), app.Device.Screen());
