@@ -219,10 +219,9 @@ namespace com.weltatro.timetracker10.android
             int right = 0;
             int bottom = (int)Math.Floor(textHeight * TextViewVerticalPaddingFactor);
 
-            // The fourth argument is bottom padding, and right is 0 here, so the labels get no
-            // bottom padding; the value label's right padding uses the bottom figure.
-            _textLabel.SetPadding(left, top, 0, right);
-            _valueLable.SetPadding(0, top, bottom, right );
+            // The labels get the same top and bottom padding; only the text label is indented.
+            _textLabel.SetPadding(left, top, 0, bottom);
+            _valueLable.SetPadding(0, top, right, bottom);
             _nextButton.SetPadding(0, top, 0, 0 );
 
             // The padding has to be set before the base measure so the child text views are
@@ -323,13 +322,10 @@ namespace com.weltatro.timetracker10.android
         }
         public void setFontStyles()
         {
-            // Only switches to bold; setting false later does not restore the normal typeface.
-            if(Boldproperty)
-            {
-                _textLabel.SetTypeface(null,TypefaceStyle.Bold);
-                _valueLable.SetTypeface(null,TypefaceStyle.Bold);
-                _nextButton.SetTypeface(null,TypefaceStyle.Bold);
-            }
+            var style = Boldproperty ? TypefaceStyle.Bold : TypefaceStyle.Normal;
+            _textLabel.SetTypeface(null, style);
+            _valueLable.SetTypeface(null, style);
+            _nextButton.SetTypeface(null, style);
         }
         bool _deleted;
         public bool Deleted{
@@ -374,7 +370,9 @@ namespace com.weltatro.timetracker10.android
                 _valueLable.PaintFlags = PaintFlags.StrikeThruText;
             } else {
                 _textLabel.SetTextColor(TextColor);
+                _textLabel.PaintFlags &= ~PaintFlags.StrikeThruText;
                 _valueLable.SetTextColor(TextColor);
+                _valueLable.PaintFlags &= ~PaintFlags.StrikeThruText;
             }
         }
 

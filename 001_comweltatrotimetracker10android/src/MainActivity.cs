@@ -148,14 +148,19 @@ namespace com.weltatro.timetracker10.android
             }
         }
         /// <summary>
-        /// Builds a fresh PopupMenu on every tap. Each build attaches its own MenuItemClick handler
-        /// and adds confirm entries to _menuItemList, which is never cleared, so the list grows
-        /// with every tap. OnDestroy only detaches the last menu.
+        /// Builds a fresh PopupMenu on every tap, after releasing the one the previous tap built
+        /// and clearing _menuItemList. OnDestroy detaches the last menu.
         /// </summary>
         private void SetUpTopNavigationMenu()
         {
             if (_calendar.VM.Data.HasData)
             {
+                if (popUpMenu != null)
+                {
+                    popUpMenu.MenuItemClick -= PopUpMenu_MenuItemClick;
+                    popUpMenu.Dispose();
+                }
+                _menuItemList.Clear();
                 // Above API 21 the five-argument constructor is used so the popup is anchored to
                 // the right with a style; older versions fall back to the plain anchor
                 // constructor.
@@ -492,13 +497,17 @@ namespace com.weltatro.timetracker10.android
         /// <summary>
         /// async void: the calendar is enabled while UpdateCalendar runs and then left enabled only
         /// if data exists. Code after the await runs later, possibly after the activity was paused
-        /// again.
+        /// again; once the activity is destroyed it stops there.
         /// </summary>
         protected async override void OnResume()
         {
             base.OnResume();
             _calendar.Enabled = true;
             await _calendar.VM.UpdateCalendar();
+            if (IsDestroyed)
+            {
+                return;
+            }
             _calendar.Enabled = _calendar.VM.Data.HasData;
             _calendar?.Refresh();
             RefreshContent();

@@ -30,6 +30,7 @@ namespace TimeTracker.Tests
             var device = app.Device;
             Assert.Contains(In<ProportionalCharacterIcon>(device, Cell(device, WorkDay(-5))), i => i.Icon == '✓');
             Assert.NotEqual(DayVM.DisplayState.Empty, In<StateDisplay>(device, Cell(device, WorkDay(-1))).Single().State);
+            Assert.True(In<SyncBulb>(device, Cell(device, WorkDay(-1))).Single().Top >= Cell(device, WorkDay(-1)).Height * 4 / 5);
 
             device.Tap(Cell(device, WorkDay(-1)));
             Assert.True(Cell(device, WorkDay(-1)).Day.Selected);

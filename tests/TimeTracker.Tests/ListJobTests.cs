@@ -47,6 +47,13 @@ namespace TimeTracker.Tests
             Assert.True(app.Device.WaitUntil(() => !app.Device.Screen().Contains("Website relaunch")), app.Device.Screen());
             Assert.Equal("ProjectHoursList", app.Device.CurrentActivity.GetType().Name);
             Assert.Equal(new[] { "Testing", "Review" }, AppData().GetForDay<ProjectTransactionRow>(day).Select(r => r.Activity));
+
+            // Swiping onto a confirmed day (w-5) takes the add action away.
+            for (var n = (day - WorkDay(-5)).Days; n > 0; n--)
+            {
+                app.Device.Swipe("Details", "right");
+            }
+            Assert.DoesNotContain("ic_add", app.Device.Screen());
         }
 
         [Fact]

@@ -56,9 +56,9 @@ namespace com.weltatro.timetracker10.android.Control
                         BaseTextColor = TouchColor;
                         Background = _buttonShape;
                         break;
-                    // Only Down and Up are handled; a Cancel leaves the touched colours in place
-                    // until the next Up or Enable change.
+                    // A cancelled touch ends like an Up, so the touched colours do not stay.
                     case MotionEventActions.Up:
+                    case MotionEventActions.Cancel:
                         _buttonShape.SetColor(BackgroundColor);
                         _buttonShape.SetStroke(1, NormalColor);
                         BaseTextColor = NormalColor;

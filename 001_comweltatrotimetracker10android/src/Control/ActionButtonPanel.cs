@@ -205,8 +205,8 @@ namespace com.weltatro.timetracker10.android.Control
             // 4 px on each side, so two neighbouring buttons sit 8 px apart.
             ButtonPara.SetMargins(4, 0, 4, 0);
 
-            // Enable is set in the initializer before AttributeChild runs, so the first paint uses
-            // default colours; the correct colours appear after the next Enable change or touch.
+            // Enable is set in the initializer before AttributeChild runs; AttributeChild then
+            // paints the button again in the panel's colours.
             var button = new ActionButton(_context) { Text = title, Enable = Enabled, RestorationEnabledState = Enabled };
             Children.Add(button);
             AttributeChild(button);
@@ -250,8 +250,8 @@ namespace com.weltatro.timetracker10.android.Control
         }
 
         /// <summary>
-        /// Copies the panel scheme onto one button and fixes its text at 10 sp; it does not
-        /// repaint, so the button shows new colours only after its next state change.
+        /// Copies the panel scheme onto one button, fixes its text at 10 sp and repaints it in its
+        /// current enabled state.
         /// </summary>
         void AttributeChild(ActionButton child)
         {
@@ -263,6 +263,7 @@ namespace com.weltatro.timetracker10.android.Control
             child.TouchedBackgroundColor = ButtonTouchedBackgroundColor;
             child.TouchColor = ButtonTouchedColor;
             child.TextSize = 10;
+            child.SetEnbleStateColor(child.Enable);
         }
     }
 }

@@ -86,8 +86,8 @@ namespace com.weltatro.timetracker10.android.Controls
             // Sync bulb occupies entire lower 20%, scaled and centered.
             int bulbXOffset = (int)((r - l) * .25);
             int bulbWidth = ((r - l) - bulbXOffset);
-            int bulbYOffset = (int)((bulbWidth - bulbXOffset) * -.8);
-            int bulbHeight = (int)((bulbWidth - bulbXOffset) * 0.2);
+            int bulbYOffset = (int)(this.Height * .8);
+            int bulbHeight = this.Height;
             _syncBulb.Layout(bulbXOffset, bulbYOffset, bulbWidth, bulbHeight);
         }
 
@@ -107,10 +107,11 @@ namespace com.weltatro.timetracker10.android.Controls
         /// </summary>
         void UpdateStatus()
         {
-            // With no model or no day, the cell hides its status views and returns early, and the
-            // sync bulb colour is left unchanged.
+            // With no model or no day, the cell hides its status views, clears the sync bulb and
+            // returns early.
             if (Vm == null || Day == null)
             {
+                _syncBulb.BackgroundColor = Android.Graphics.Color.Transparent;
                 _stateDisplay.Visibility = ViewStates.Invisible;
                 _iconAlert.Visibility = ViewStates.Invisible;
                 _iconStatus.Visibility = ViewStates.Invisible;

@@ -46,8 +46,15 @@ namespace com.weltatro.timetracker10.android.Screens
         #region public methods
 
         /// <summary>
-        /// The DayVM is kept only in a field, so a fragment recreated by the system through another
-        /// constructor would have no VM.
+        /// The system recreates a fragment through its parameterless constructor.
+        /// </summary>
+        public DayDetails()
+        {
+        }
+
+        /// <summary>
+        /// The DayVM is kept only in a field, so a fragment recreated by the system through the
+        /// parameterless constructor has no VM.
         /// </summary>
         public DayDetails(DayVM vm)
         {
@@ -66,6 +73,8 @@ namespace com.weltatro.timetracker10.android.Screens
             // can navigate.
             Resolver.BuildUp(this);
             _view = inflater.Inflate(Resource.Layout.DayDetailsLayout, container, false);
+            // A new layout gets its own control; the one built for an earlier view went with it.
+            _dayDetails = null;
             InitializeUi(_view);
             return _view;
         }

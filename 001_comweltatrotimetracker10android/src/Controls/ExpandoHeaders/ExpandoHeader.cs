@@ -79,8 +79,8 @@ namespace com.weltatro.timetracker10.android.Controls.ExpandoHeaders
             {
                 if (this.Parent != null)
                 {
-                    // Searches this header's own child views, not its siblings in the parent.
-                    return this.GetSubViews().OfType<IExpandoHeader>().Where(i => i.GroupId != Int32.MinValue && !(i.ID == this.ID));
+                    // The sibling headers in the parent that share this header's group.
+                    return ((Android.Views.ViewGroup)this.Parent).GetSubViews().OfType<IExpandoHeader>().Where(i => i.GroupId != Int32.MinValue && i.GroupId == this.GroupId && !(i.ID == this.ID));
                 }
                 // Null when detached; HandleExpandoChange then throws if SingleOpenGroup is on and
                 // it expands.
@@ -337,10 +337,13 @@ namespace com.weltatro.timetracker10.android.Controls.ExpandoHeaders
             {
                 if (Expanded)
                 {
-                    child.LayoutParameters = new Android.Widget.LinearLayout.LayoutParams(ScreenWidth, (int)Math.Floor(ScreenHeight * LableHeightFactor));
-                    // Adds each line again on every layout while expanded; a line with a parent
-                    // already will throw.
-                    this.AddView(child);
+                    // A line already shown stays where it is; only lines not yet on the header
+                    // are added.
+                    if (child.Parent == null)
+                    {
+                        child.LayoutParameters = new Android.Widget.LinearLayout.LayoutParams(ScreenWidth, (int)Math.Floor(ScreenHeight * LableHeightFactor));
+                        this.AddView(child);
+                    }
                 }
                 else
                 {

@@ -185,8 +185,8 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
 
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            // The add action is shown only when the day allows edits; the menu is built when the
-            // screen opens, so this reflects the day at that time.
+            // The add action is shown only when the day allows edits; a swipe to another day
+            // builds the menu again.
             if (_vm.Day.EnableDayEditOptions)
                 menu.Add(new ActionMenuItem("", null) { ShowAsAction = ShowAsAction.Always, Icon = Resource.Drawable.ic_add, Order = 1 });
         
@@ -246,6 +246,7 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
                 {
                     _vm.Day = (TimeTrackerDay) day;
                     LoadData();
+                    InvalidateOptionsMenu();
                 });
         }
 

@@ -284,6 +284,7 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
             {
                 _vm.Day = (TimeTracker.Core.TimeTrackerDay)day;
                 LoadData();
+                InvalidateOptionsMenu();
             });
         }
 
