@@ -194,10 +194,10 @@ namespace Weltador.Uma.Controls.Calendar.Android
 				return;
 			_month = CreateMonthControl(_context, _layoutWidth, _layoutHeight);
 			AddView(_month);
-			// These handlers dereference VM without a check, so a swipe or header tap before a
-			// view model is set throws.
-			_month.OnRequestPreviousMonth += (s, e) => { VM.SelectPreviousMonth(); };
-			_month.OnRequestNextMonth += (s, e) => { VM.SelectNextMonth(); };
+			// A swipe or header tap without a view model (before one is set, or after dispose) does
+			// nothing.
+			_month.OnRequestPreviousMonth += (s, e) => { VM?.SelectPreviousMonth(); };
+			_month.OnRequestNextMonth += (s, e) => { VM?.SelectNextMonth(); };
 			PerformInitialization();
 		}
 		protected virtual void PerformInitialization()

@@ -330,16 +330,20 @@ namespace Weltador.Uma.Controls.Calendar.Android
         /// <returns>True if event is now handled</returns>
         public override bool OnTouchEvent(MotionEvent e)
         {
-            // Only Move events are counted; Down and Up leave _preY and _nMoves as they are, so
-            // the count carries over from earlier gestures.
-            if (e.Action == (MotionEventActions.Move))
+            // Down starts each gesture afresh from the touch point; only Move events are counted.
+            if (e.Action == MotionEventActions.Down)
+            {
+                _nMoves = 0;
+                _preY = (int)e.GetY();
+            }
+            else if (e.Action == (MotionEventActions.Move))
             {
                 int currentY = (int)e.GetY();
-                // Each move event votes +1 if the finger went lower on screen and -1 otherwise,
-                // including when Y is unchanged, so a still finger drifts towards a swipe up.
+                // Each move event votes +1 if the finger went lower on screen and -1 if it went
+                // higher; an unchanged Y does not vote.
                 if(currentY > _preY) {
                     _nMoves++;
-                } else {
+                } else if (currentY < _preY) {
                     _nMoves--;
                 }
                 // The vote compares consecutive move events, not the distance from the touch

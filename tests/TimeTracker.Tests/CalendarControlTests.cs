@@ -32,6 +32,8 @@ namespace TimeTracker.Tests
                 File.WriteAllText(gestures, "swipe_left: 1,0 -> 0,0\nswipe_right: 0,0 -> 1,0\n");
                 calendar.GestureLib = GestureLibraries.FromFile(gestures);
                 Assert.True(calendar.GestureLib.Load());
+                // A month swipe before a view model is set does nothing.
+                device.Swipe(calendar, "left");
                 calendar.Model = new CalendarVM(definition);
                 calendar.Command = command;
                 calendar.SelectMonth(new DateTime(2026, 3, 1));
@@ -39,12 +41,16 @@ namespace TimeTracker.Tests
                 var march10 = definition.GetCalendarDay(new DateTime(2026, 3, 10));
                 var march11 = definition.GetCalendarDay(new DateTime(2026, 3, 11));
 
-                // Tap selects the day, a second tap clears it, a swipe down on another cell adds it.
+                // Tap selects the day, a second tap clears it, a swipe down on another cell adds it,
+                // also after sideways drags over that cell turned the month and back.
                 device.Tap("10");
                 Assert.Equal(new[] { march10 }, definition.SelectedDays);
                 device.Tap("10");
                 Assert.Empty(definition.SelectedDays);
                 device.Tap("10");
+                var cell = device.Find("11");
+                device.Swipe(cell, "left");
+                device.Swipe(cell, "right");
                 device.Swipe("11", "down");
                 Assert.Equal(new[] { march10, march11 }, definition.SelectedDays);
 
