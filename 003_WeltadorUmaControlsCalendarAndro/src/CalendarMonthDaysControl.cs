@@ -119,12 +119,12 @@ namespace Weltador.Uma.Controls.Calendar.Android
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            base.Dispose(disposing);
-
             foreach (var dayControl in DayControls.ToArray())
             {              
                 dayControl.Day = null;
             }
+
+            base.Dispose(disposing);
         }
         /// <summary>
         /// The month is bound again on every layout pass, which also sets visibility flags and
@@ -299,14 +299,11 @@ namespace Weltador.Uma.Controls.Calendar.Android
             if (day != null) {
                 day.IsVisibleInUi = true;
             }
+            // Every colour is pushed on each binding, before the day, so the cell paints with the
+            // current colours.
+            SetColors(dayControl);
             dayControl.Day = day;
             dayControl.IsInCurrentMonth = inCurrentMonth;
-            // Colours are only pushed when the selection colour differs, which is used as a cheap
-            // "not yet styled" check. If another colour changes while the selection colour stays
-            // the same, that change is not copied to the cell.
-            if (dayControl.SelectionBackgroundColor != this.SelectionBackgroundColor) {
-                SetColors(dayControl);
-            }
         }
 
         private void SetColors(CalendarDayOfMonthControl dayControl) {

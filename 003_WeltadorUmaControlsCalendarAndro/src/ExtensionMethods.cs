@@ -67,6 +67,10 @@ namespace Weltador.Uma.Controls.Calendar.Android
                 var viewParent = (ViewGroup)view.Parent;
                 viewParent.AddView(tempView);
 
+                // The snapshot now covers the view, so hiddenAction changes it unseen and the view
+                // slides in already showing the new content.
+                hiddenAction?.Invoke();
+
                 // The snapshot leaves on the side of the swipe while the real view enters from the
                 // opposite side, both moving by its full width.
                 var descendAnimation = direction == CalendarControl.SwipeDirection.Left ?
@@ -80,14 +84,10 @@ namespace Weltador.Uma.Controls.Calendar.Android
 
 
 
-                // hiddenAction runs only after the snapshot is removed, so the changes it makes
-                // become visible as the transition ends.
                 descendAnimation.AnimationEnd += (s, e) =>
                 {
                     viewParent.RemoveView(tempView);
                     tempView.Dispose();
-
-                    hiddenAction?.Invoke();
                 };
 
 

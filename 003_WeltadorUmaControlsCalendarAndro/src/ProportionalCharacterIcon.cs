@@ -28,7 +28,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
 		private GradientDrawable _buttonShape;
 		private Color _backgroundColor;
 		private Color _textColor;
-		private string _text;
+		private string _text = string.Empty;
 		private DisplayStyle _style = DisplayStyle.Round;
 		private int _fontSize = 10;
 

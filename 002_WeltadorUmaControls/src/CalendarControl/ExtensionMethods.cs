@@ -85,7 +85,7 @@ namespace Weltador.Uma.Controls.CalendarControl
 
         public static DateTime ToUtc(this DateTime dateTime)
         {
-            return DateTime.SpecifyKind(dateTime.ToLocalTime(), DateTimeKind.Utc);
+            return dateTime.ToUniversalTime();
         }
 
         /// <summary>

@@ -96,7 +96,7 @@ namespace Weltador.Uma.Controls.Calendar.Android.Common
                 var sweepAngle = 360;
                 // Android measures angles clockwise from three o'clock, so -90 starts the first
                 // slice at twelve o'clock.
-                var sweepStep = -90;
+                var sweepStep = -90f;
                 var valuesSum = slices.Sum(i => i.Value);
 
                 // This is a square with sides of length Height, anchored at the top-left corner.
@@ -132,9 +132,9 @@ namespace Weltador.Uma.Controls.Calendar.Android.Common
                             true,
                             paint
                         );
-                    // The next slice starts where this one ended, but the start is cut to a whole
-                    // degree. For example, -90 + 270 gives 180.
-                    sweepStep = (int)(s + sweepStep);
+                    // The next slice starts exactly where this one ended. For example, -90 + 270
+                    // gives 180.
+                    sweepStep = s + sweepStep;
                 }
 
             }
