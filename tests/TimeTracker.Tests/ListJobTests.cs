@@ -147,6 +147,16 @@ namespace TimeTracker.Tests
             {
                 Assert.Contains($"CellView \"{limit.AbsenceTypeName}\"\n  CellView \"{limit.Entitlement}\"\n  CellView \"{limit.Approved}\"\n  CellView \"{limit.Requested}\"\n  CellView \"{limit.Remaining}\"", screen);
             }
+
+            // Once the screen is closed, a sync no longer rebuilds its table.
+            var limits = app.Device.Find<Android.Views.ViewGroup>("dayDetailsMasterLayout");
+            var table = limits.GetChildAt(0);
+            app.Device.Back();
+            app.Device.Menu("Menu");
+            app.Device.Tap("Sync monitor");
+            app.Device.Tap("Sync now");
+            Assert.True(app.Device.WaitUntil(() => app.Device.CurrentActivity?.GetType().Name == "MainActivity" && !app.Device.Activities.Any(a => a.GetType().Name == "SyncMonitor")), app.Device.Screen());
+            Assert.Same(table, limits.GetChildAt(0));
         }
 
         [Fact]

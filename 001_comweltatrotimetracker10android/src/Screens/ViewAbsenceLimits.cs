@@ -38,8 +38,14 @@ namespace com.weltatro.timetracker10.android.Screens
             _mainLayout = FindViewById<LinearLayout>(Resource.Id.dayDetailsMasterLayout);
 
             // VM is assigned through the property so the refresh handler gets subscribed. This
-            // must happen before Initialize, which reads VM.Data.
+            // must happen before Initialize, which reads VM.Data. A screen the system re-creates
+            // after the process was killed finds no calendar and closes.
             VM = Global.AbsenceLimitGlobal;
+            if (VM == null)
+            {
+                Finish();
+                return;
+            }
             Initialize();
 
             // Resolver will construct the UI's layout and fill in the dependencies according to the attribute
@@ -85,6 +91,16 @@ namespace com.weltatro.timetracker10.android.Screens
         public void Initialize(INavigationService navigationService)
         {
             _navigationService = navigationService;
+        }
+
+        /// <summary>
+        /// The calendar view model outlives the screen, so the refresh handler hooked in OnCreate
+        /// is removed here.
+        /// </summary>
+        protected override void OnDestroy()
+        {
+            VM = null;
+            base.OnDestroy();
         }
 
 		#endregion methods
