@@ -29,8 +29,8 @@ namespace com.weltatro.timetracker10.android.Screens
 
         /// <summary>
         /// The VM is handed over through a static slot and cleared right after it is taken, so a
-        /// later launch cannot pick up a stale VM. BuildUp must run before Initialize so the
-        /// injected navigation service is set.
+        /// later launch cannot pick up a stale VM; a screen the system re-creates finds no VM and
+        /// closes. BuildUp must run before Initialize so the injected navigation service is set.
         /// </summary>
         protected override void OnCreate(Bundle savedInstanceState)
         {
@@ -41,6 +41,11 @@ namespace com.weltatro.timetracker10.android.Screens
             Resolver.BuildUp(this);
             VM = Global.VMDaybalances;
             Global.VMDaybalances = null;
+            if (VM == null)
+            {
+                Finish();
+                return;
+            }
             Initialize();
             this.InitSwipe();
         }
@@ -154,11 +159,10 @@ namespace com.weltatro.timetracker10.android.Screens
         protected override void OnDestroy()
         {
             // The handler is detached before the overlay and gesture library are disposed, and
-            // this happens before base.OnDestroy.
-            _gestureOverlayView.GesturePerformed -= GestureOverlayViewOnGesturePerformed;
-
+            // this happens before base.OnDestroy. A screen closed for want of a VM has no overlay.
             if ( _gestureOverlayView != null )
             {
+                _gestureOverlayView.GesturePerformed -= GestureOverlayViewOnGesturePerformed;
                 _gestureOverlayView.Dispose();
             }
             if (_gestureLib != null)

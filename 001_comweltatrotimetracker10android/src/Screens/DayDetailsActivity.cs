@@ -48,7 +48,12 @@ namespace com.weltatro.timetracker10.android.Screens
             SetContentView(Resource.Layout.DayDetailsActivity);
 
             // The parameter is consumed once and then cleared, so the screen opens only if a
-            // caller set it just before. A recreated activity finds null here.
+            // caller set it just before. A recreated activity finds null here and closes.
+            if (Global.DayParamsGlobal == null)
+            {
+                Finish();
+                return;
+            }
             _vm = Global.DayParamsGlobal.Single;
             Global.DayParamsGlobal = null;
 

@@ -68,8 +68,14 @@ namespace com.weltatro.timetracker10.android.Screens
             {
                 NotesParameters parameters = Global.NotesParamGlobal;
                 // The slot is cleared before awaiting, so another screen opened in the meantime
-                // cannot read the same parameters.
+                // cannot read the same parameters. A form the system re-creates finds none and
+                // closes.
                 Global.NotesParamGlobal = null;
+                if (parameters == null)
+                {
+                    Finish();
+                    return;
+                }
                 await InitializeForm(parameters);
             }
         }
@@ -120,17 +126,20 @@ namespace com.weltatro.timetracker10.android.Screens
         }
 
         /// <summary>
-        /// OnDestroy uses fields that InitializeForm sets, and InitializeForm does not run when the
-        /// form data was restored.
+        /// OnDestroy uses fields that InitializeForm sets; a form closed for want of parameters, or
+        /// whose form data was restored, has none of them.
         /// </summary>
         protected override void OnDestroy()
         {
-            _formData.PropertyChanged -= FormData_PropertyChanged;
-            _formData.OnAfterDelete -= FormData_OnAfterDelete;
-            _deleteButton.Click -= DeleteButton_Click;
-            _formData.Dispose();
-            _deleteButton.Dispose();
-            llDelete.Dispose();
+            if (_formData != null)
+            {
+                _formData.PropertyChanged -= FormData_PropertyChanged;
+                _formData.OnAfterDelete -= FormData_OnAfterDelete;
+                _deleteButton.Click -= DeleteButton_Click;
+                _formData.Dispose();
+                _deleteButton.Dispose();
+                llDelete.Dispose();
+            }
             base.OnDestroy();
         }
     }

@@ -65,6 +65,12 @@ namespace com.weltatro.timetracker10.android.Screens
             _navigationService = navigationService;
             if (!RestoredFormData)
             {
+                // A form the system re-creates finds no parameters and closes.
+                if (Global.WageCodeHoursParamGlobal == null)
+                {
+                    Finish();
+                    return;
+                }
                 await InitializeForm(Global.WageCodeHoursParamGlobal);
                 Global.WageCodeHoursParamGlobal = null;
             }
@@ -127,16 +133,19 @@ namespace com.weltatro.timetracker10.android.Screens
 
         /// <summary>
         /// The handlers are detached before disposal so that no late event reaches disposed
-        /// objects. This depends on InitializeForm having run.
+        /// objects. A form closed for want of parameters never ran InitializeForm and has none.
         /// </summary>
         protected override void OnDestroy()
         {
-            _formData.PropertyChanged -= FormData_PropertyChanged;
-            _formData.OnAfterDelete -= FormData_OnAfterDelete;
-            _deleteButton.Click -= DeleteButton_Click;
-            _formData.Dispose();
-            _deleteButton.Dispose();
-            llDelete.Dispose();
+            if (_formData != null)
+            {
+                _formData.PropertyChanged -= FormData_PropertyChanged;
+                _formData.OnAfterDelete -= FormData_OnAfterDelete;
+                _deleteButton.Click -= DeleteButton_Click;
+                _formData.Dispose();
+                _deleteButton.Dispose();
+                llDelete.Dispose();
+            }
             base.OnDestroy();
         }
     }

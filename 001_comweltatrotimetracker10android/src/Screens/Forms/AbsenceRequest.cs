@@ -56,11 +56,17 @@ namespace com.weltatro.timetracker10.android.Screens.Forms
             _navigationService = navigationService;
 
             // Form data restored from saved state is used as it is; otherwise parameters are taken
-            // once from the global and then cleared.
+            // once from the global and then cleared. A form the system re-creates finds none and
+            // closes.
             if (!RestoredFormData)
             {
                 var parameters = Global.AbsenceRequestParamGlobal;
                 Global.AbsenceRequestParamGlobal = null;
+                if (parameters == null)
+                {
+                    Finish();
+                    return;
+                }
                 await InitializeForm(parameters);
             }
         }
@@ -108,15 +114,18 @@ namespace com.weltatro.timetracker10.android.Screens.Forms
 
         protected override void OnDestroy()
         {
-            // OnDestroy dereferences _formData, _deleteButton and llDelete, so it relies on
-            // InitializeForm having run.
-            _formData.PropertyChanged -= FormData_PropertyChanged;
-            _formData.OnAfterDelete -= FormData_OnAfterDelete;
-            _deleteButton.Click -= DeleteButton_Click;
+            // OnDestroy dereferences _formData, _deleteButton and llDelete, which InitializeForm
+            // sets; a form closed for want of parameters has none of them.
+            if (_formData != null)
+            {
+                _formData.PropertyChanged -= FormData_PropertyChanged;
+                _formData.OnAfterDelete -= FormData_OnAfterDelete;
+                _deleteButton.Click -= DeleteButton_Click;
 
-            _formData.Dispose();
-            _deleteButton.Dispose();
-            llDelete.Dispose();
+                _formData.Dispose();
+                _deleteButton.Dispose();
+                llDelete.Dispose();
+            }
 
             base.OnDestroy();
         }

@@ -56,11 +56,16 @@ namespace com.weltatro.timetracker10.android.Screens.Forms
         public async void Initialize(TimeTracker.Core.Interfaces.IDataHandler data, Weltador.Uma.Framework.UI.IUiController uiController, Weltador.Uma.UI.Services.INavigationService navigationService, Weltador.Uma.Framework.Data.IUpdateHandler updateHandler, Weltador.Uma.UI.Services.ILookupService lookupService, Weltador.Uma.UI.Services.IDialogService dialogService)
         {
             // Parameters are read once from the global and cleared, so the form can load them only
-            // once.
+            // once; a form the system re-creates finds none and closes.
             if (!RestoredFormData)
             {
                 var parameters = Global.ClockingParamGlobal;
                 Global.ClockingParamGlobal = null;
+                if (parameters == null)
+                {
+                    Finish();
+                    return;
+                }
                 await InitializeForm(parameters);
             }
         }
@@ -135,15 +140,18 @@ namespace com.weltatro.timetracker10.android.Screens.Forms
 
         protected override void OnDestroy()
         {
-            // OnDestroy dereferences _formData, _deleteButton and llDelete, so it relies on
-            // InitializeForm having run.
-            _formData.PropertyChanged -= FormData_PropertyChanged;
-            _formData.OnAfterDelete -= FormData_OnAfterDelete;
-            _deleteButton.Click -= DeleteButton_Click;
+            // OnDestroy dereferences _formData, _deleteButton and llDelete, which InitializeForm
+            // sets; a form closed for want of parameters has none of them.
+            if (_formData != null)
+            {
+                _formData.PropertyChanged -= FormData_PropertyChanged;
+                _formData.OnAfterDelete -= FormData_OnAfterDelete;
+                _deleteButton.Click -= DeleteButton_Click;
 
-            _formData.Dispose();
-            _deleteButton.Dispose();
-            llDelete.Dispose();
+                _formData.Dispose();
+                _deleteButton.Dispose();
+                llDelete.Dispose();
+            }
 
             base.OnDestroy();
         }

@@ -59,9 +59,14 @@ namespace com.weltatro.timetracker10.android.Screens.Forms
             if (!RestoredFormData)
             {
                 // Parameters are taken once from the global set by the list screen and then
-                // cleared.
+                // cleared; a form the system re-creates finds none and closes.
                 _parameters = Global.WorkOrderHoursParamGlobal;
                 Global.WorkOrderHoursParamGlobal = null;
+                if (_parameters == null)
+                {
+                    Finish();
+                    return;
+                }
                 await InitializeForm();
             }
         }
@@ -109,15 +114,18 @@ namespace com.weltatro.timetracker10.android.Screens.Forms
 
         protected override void OnDestroy()
         {
-            // OnDestroy dereferences _formData, _deleteButton and llDelete, so it relies on
-            // InitializeForm having run.
-            _formData.PropertyChanged -= FormData_PropertyChanged;
-            _formData.OnAfterDelete -= FormData_OnAfterDelete;
-            _deleteButton.Click -= DeleteButton_Click;
+            // OnDestroy dereferences _formData, _deleteButton and llDelete, which InitializeForm
+            // sets; a form closed for want of parameters has none of them.
+            if (_formData != null)
+            {
+                _formData.PropertyChanged -= FormData_PropertyChanged;
+                _formData.OnAfterDelete -= FormData_OnAfterDelete;
+                _deleteButton.Click -= DeleteButton_Click;
 
-            _formData.Dispose();
-            _deleteButton.Dispose();
-            llDelete.Dispose();
+                _formData.Dispose();
+                _deleteButton.Dispose();
+                llDelete.Dispose();
+            }
 
             base.OnDestroy();
         }

@@ -61,8 +61,13 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
             _navigationService = navigationService;
             _vm = Global.VM;
             // Takes the day view model handed over through Global.VM and clears the slot, so a
-            // later screen cannot pick up the same instance by mistake.
+            // later screen cannot pick up the same instance by mistake. A screen the system
+            // re-creates finds the slot empty and closes, so OnStart never runs without a VM.
             Global.VM = null;
+            if (_vm == null)
+            {
+                Finish();
+            }
 
             //Set the default sorting
             Items.Sort = new Comparison<AbsenceRequestSummary>((x, y) => -1 * Comparer<DateTime?>.Default.Compare(x.HolidayRequestTransaction.DateFrom, y.HolidayRequestTransaction.DateFrom));

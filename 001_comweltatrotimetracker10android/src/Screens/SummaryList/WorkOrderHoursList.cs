@@ -155,9 +155,14 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
             _data = data;
             _navigationService = navigationService;
             // The day view model is handed over through a global and taken once; clearing the
-            // global means a second instance created without a fresh value gets null here.
+            // global means a second instance created without a fresh value (a screen the system
+            // re-creates) gets null here and closes, so OnStart never runs without a VM.
             _vm = Global.VM;
             Global.VM = null;
+            if (_vm == null)
+            {
+                Finish();
+            }
             // Orders items by transaction row id, the same key LoadData uses when adding them.
             this.Items.Sort = (x, y) => Comparer<long>.Default.Compare(x.WorkOrderTransaction.RowId, y.WorkOrderTransaction.RowId);
         }
