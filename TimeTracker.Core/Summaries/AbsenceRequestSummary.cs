@@ -68,8 +68,8 @@ namespace TimeTracker.Core.Summaries
                 case AbsenceRequestStatus.Submitted: return Colors.SubmittedColor;
                 case AbsenceRequestStatus.Approved: return Colors.ApprovedColor;
                 case AbsenceRequestStatus.Rejected: return Colors.RejectedColor;
-                case AbsenceRequestStatus.Cancelled: return Colors.CancelledColr;
-                default: return Colors.RegisteredColr;
+                case AbsenceRequestStatus.Cancelled: return Colors.CancelledColor;
+                default: return Colors.RegisteredColor;
             }
         }
     }

@@ -100,7 +100,7 @@ namespace TimeTracker.Core
                 {
                     return new DayStatusIndicator('■', Colors.ApprovedColor);
                 }
-                return schedule != null && schedule.Confirmed ? new DayStatusIndicator('✓', Colors.ConfrimedColor) : new DayStatusIndicator(' ', Colors.Transparent);
+                return schedule != null && schedule.Confirmed ? new DayStatusIndicator('✓', Colors.ConfirmedColor) : new DayStatusIndicator(' ', Colors.Transparent);
             }
         }
 

@@ -70,17 +70,16 @@ namespace Weltador.Uma.Controls.CalendarControl
         public static readonly UmaColor DarkGray = new UmaColor(255, 200, 200, 200);
 
         /// <summary>
-        /// Status colours, one per booking or request state. The existing field names are
-        /// referenced elsewhere, so keep them as they are when editing.
+        /// Status colours, one per booking or request state.
         /// </summary>
-        public static readonly UmaColor ConfrimedColor = new UmaColor(255, 255, 255, 45);
+        public static readonly UmaColor ConfirmedColor = new UmaColor(255, 255, 255, 45);
         public static readonly UmaColor ApprovedColor = new UmaColor(255, 135, 65, 205);
         public static readonly UmaColor PendingColor = new UmaColor(255, 200, 200, 200);
         public static readonly UmaColor SuspendedColor = new UmaColor(255, 194, 214, 152);
         public static readonly UmaColor SubmittedColor = new UmaColor(255, 85, 140, 215);
-        public static readonly UmaColor RegisteredColr = new UmaColor(255, 255, 25, 100);
+        public static readonly UmaColor RegisteredColor = new UmaColor(255, 255, 25, 100);
         public static readonly UmaColor RejectedColor = new UmaColor(255, 255, 153, 255);
-        public static readonly UmaColor CancelledColr = new UmaColor(255, 245, 180, 1);
+        public static readonly UmaColor CancelledColor = new UmaColor(255, 245, 180, 1);
 
         #endregion Weltador Colors
 
