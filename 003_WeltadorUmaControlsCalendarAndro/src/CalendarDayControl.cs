@@ -58,7 +58,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
             {
                 if(Day == null || !Day.Selected || Disabled)
                 {
-                    return new Color(0, 0, 0, 0);
+                    return Color.Transparent;
                 }
 
                 return SelectionBackgroundColor;
@@ -151,8 +151,6 @@ namespace Weltador.Uma.Controls.Calendar.Android
 
         protected virtual void PerformLayout(bool changed, int l, int t, int r, int b)
         {
-            var count = ChildCount;
-
             // These are the far left and right edges in which we are performing the layout.
             var leftPos = PaddingLeft;
             var rightPos = (r - l) - PaddingRight;

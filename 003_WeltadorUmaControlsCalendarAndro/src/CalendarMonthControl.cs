@@ -170,7 +170,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
 
 			// Sizes are taken from LayoutWidth and LayoutHeight once here; later changes to those
 			// properties do not resize the children.
-			_header = CreateHeaderControl(_context, (int)((float)LayoutWidth * HeaderWidthFactor), (int)((float)LayoutHeight * HeaderHeightFactor));
+			_header = CreateHeaderControl(_context, (int)(LayoutWidth * HeaderWidthFactor), (int)(LayoutHeight * HeaderHeightFactor));
 			_header.OnRequestNextMonth += (s, e) => {
 				// The next button behaves like a left swipe.
 				HandleScrollLeft();//Swipe left to go to next month
@@ -178,7 +178,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
 			_header.OnRequestPreviousMonth += (s, e) => {
 				HandleScrollRight();
 			};
-			_days = CreateMonthDaysControl(_context, (int)((float)LayoutWidth * DaysWidthFactor), (int)((float)LayoutHeight * DaysHeightFactor));
+			_days = CreateMonthDaysControl(_context, (int)(LayoutWidth * DaysWidthFactor), (int)(LayoutHeight * DaysHeightFactor));
 
 			llContainer.AddView(_header);
 			llContainer.AddView(_days);

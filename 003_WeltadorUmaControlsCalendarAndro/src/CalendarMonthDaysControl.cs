@@ -6,7 +6,6 @@ using Weltador.Uma.Controls.CalendarControl;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CalendarDayOfMonthControl = Weltador.Uma.Controls.Calendar.Android.CalendarDayControl;
 
 namespace Weltador.Uma.Controls.Calendar.Android
 {
@@ -37,7 +36,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
         /// Children are filtered to day cells and sorted by Index, so callers see row-major order
         /// (row * 7 + column) regardless of how separator lines are interleaved among the children.
         /// </summary>
-        protected IEnumerable<CalendarDayOfMonthControl> DayControls
+        protected IEnumerable<CalendarDayControl> DayControls
         {
             get
             {
@@ -46,7 +45,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
                 {
                     kids.Add(GetChildAt(i));
                 }
-                return kids.OfType<CalendarDayOfMonthControl>().OrderBy(i => i.Index);
+                return kids.OfType<CalendarDayControl>().OrderBy(i => i.Index);
             }
         }
 
@@ -154,17 +153,15 @@ namespace Weltador.Uma.Controls.Calendar.Android
 
            // Each column takes a cell width plus a margin on both sides (0.05 of the cell), so the
            // width is divided by 7 * 1.1. For example, 770 px gives 100 px cells and 5 px margins.
-           cellWidth = (int)Math.Floor((rightPos - leftPos) / (TotColumns * ((float)2 * CellMarginProportionH + (float)1))); // medidaCelda
-           cellMargH = (int)Math.Floor((rightPos - leftPos) / (TotColumns * ((float)2 * CellMarginProportionH + (float)1)) * (CellMarginProportionH)); // marginCelda
+           cellWidth = (int)Math.Floor((rightPos - leftPos) / (TotColumns * (2 * CellMarginProportionH + 1))); // medidaCelda
+           cellMargH = (int)Math.Floor((rightPos - leftPos) / (TotColumns * (2 * CellMarginProportionH + 1)) * (CellMarginProportionH)); // marginCelda
            // This is the remainder left by flooring; half of it goes on each side so the grid
            // stays centred.
            leftMarg = (rightPos - leftPos) - 2 * TotColumns * cellMargH - TotColumns * cellWidth; // marginIzquierdo
           
-           cellHeight = (int)Math.Floor((bottomPos - topPos) / (4 * (float)CellMarginProportionV + TotRows * (3 * (float)CellMarginProportionV + 1)));
            // Vertically each row takes a cell height plus three margins (one for the separator
            // line and two around the cell), with one extra margin at the top and bottom. This
-           // gives rows + 0.05 * (4 + 3 * (rows - 1)). This value replaces the one calculated on
-           // the line above.
+           // gives rows + 0.05 * (4 + 3 * (rows - 1)).
            cellHeight = (int)Math.Floor((bottomPos - topPos) / ((TotRows) + CellMarginProportionV * ((4) + ((3) * (TotRows - 1)))));
 
            cellMargV = (int)Math.Floor(((bottomPos - topPos) / ((TotRows) + CellMarginProportionV * ((4) + ((3) * (TotRows - 1)))) * (CellMarginProportionV))); // marginCelda
@@ -193,10 +190,10 @@ namespace Weltador.Uma.Controls.Calendar.Android
                         child.Layout(separatorLineLefPos, separatorLineTopPos, separatorLineRigPos, separatorLineBotPos);
                     }
 
-                    if (child is CalendarDayOfMonthControl)
+                    if (child is CalendarDayControl)
                     {
 
-                        var dayOfMonth = (CalendarDayOfMonthControl)child;
+                        var dayOfMonth = (CalendarDayControl)child;
 
                         var column = dayOfMonth.Column;
                         var row = dayOfMonth.Row;
@@ -233,9 +230,9 @@ namespace Weltador.Uma.Controls.Calendar.Android
         /// Override point for subclasses to supply their own day cell type; it is called once per
         /// cell at construction.
         /// </summary>
-        public virtual CalendarDayOfMonthControl CreateDayOfMonthControl(Context context)
+        public virtual CalendarDayControl CreateDayOfMonthControl(Context context)
         {
-            return new CalendarDayOfMonthControl(context);
+            return new CalendarDayControl(context);
         }
         private void Initialize()
         {
@@ -294,7 +291,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
             }
         }
 
-        void SetDayAttributes(CalendarDayOfMonthControl dayControl, CalendarDay day, bool inCurrentMonth) {
+        void SetDayAttributes(CalendarDayControl dayControl, CalendarDay day, bool inCurrentMonth) {
           
             if (day != null) {
                 day.IsVisibleInUi = true;
@@ -306,7 +303,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
             dayControl.IsInCurrentMonth = inCurrentMonth;
         }
 
-        private void SetColors(CalendarDayOfMonthControl dayControl) {
+        private void SetColors(CalendarDayControl dayControl) {
             dayControl.BorderColor = BorderColor;
             dayControl.SelectionBackgroundColor = SelectionBackgroundColor;
             dayControl.CurrentWeekBackgroundColor = CurrentWeekBackgroundColor;

@@ -132,21 +132,19 @@ namespace Weltador.Uma.Controls.Calendar.Android
         /// </summary>
         public virtual void UpdateDisplay()
         {
-            var invalidDaysOnVisibleArea  = ParentVm.Calendar.AllDays.Where(i=>i.HasNotifiableErrors).ToArray();
+            var daysWithErrors  = ParentVm.Calendar.AllDays.Where(i=>i.HasNotifiableErrors).ToArray();
 
             _selectPrevious.SetTextColor(_selectPrevious.Enabled ?
                 CurrentMonth != null &&
-                invalidDaysOnVisibleArea.Any(i => !i.IsVisibleInUi && i < CurrentMonth.Days.Last()) ? Colors.WeltadorRed.AsDroidColor() : Color.Black : Colors.DarkGray.AsDroidColor());
+                daysWithErrors.Any(i => !i.IsVisibleInUi && i < CurrentMonth.Days.Last()) ? Colors.WeltadorRed.AsDroidColor() : Color.Black : Colors.DarkGray.AsDroidColor());
 
-            _headerLabel.SetTextColor(invalidDaysOnVisibleArea.HasAny(i => i.IsVisibleInUi) ? Colors.WeltadorRed.AsDroidColor() : Color.Black);
+            _headerLabel.SetTextColor(daysWithErrors.HasAny(i => i.IsVisibleInUi) ? Colors.WeltadorRed.AsDroidColor() : Color.Black);
 
-            _selectNext.SetTextColor(_selectNext.Enabled ? CurrentMonth != null && invalidDaysOnVisibleArea.Any(i => !i.IsVisibleInUi && i > CurrentMonth.Days.Last())? Colors.WeltadorRed.AsDroidColor() : Color.Black : Colors.DarkGray.AsDroidColor());
+            _selectNext.SetTextColor(_selectNext.Enabled ? CurrentMonth != null && daysWithErrors.Any(i => !i.IsVisibleInUi && i > CurrentMonth.Days.Last())? Colors.WeltadorRed.AsDroidColor() : Color.Black : Colors.DarkGray.AsDroidColor());
         }
 
         protected virtual void PerformLayout(bool changed, int l, int t, int r, int b)
         {
-            var count = ChildCount;
-
             // These are the far left and right edges in which we are performing the layout.
             var leftPos = PaddingLeft;
             var rightPos = (r - l) - PaddingRight;
@@ -181,7 +179,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
             // Centres the block of arrows and title: half of the unused width, floored, goes on
             // the left. For example, width 1000 gives a block of 600 (two 100 px arrows and a 400
             // px title) and 200 px on the left.
-            int controllersLeftMargin = leftMargin + globalWidth - (headerLabelWidth + 2 * cellWidth) - (int)Math.Floor((float)(globalWidth - (headerLabelWidth + 2 * cellWidth)) / (float)2);
+            int controllersLeftMargin = leftMargin + globalWidth - (headerLabelWidth + 2 * cellWidth) - (int)Math.Floor((globalWidth - (headerLabelWidth + 2 * cellWidth)) / 2f);
 
             ///// CONTROLLERS HEIGHT SETING
 
@@ -209,17 +207,15 @@ namespace Weltador.Uma.Controls.Calendar.Android
 
             // Weekday labels use the same cell and margin formula as the month grid, so each label
             // lines up over its column when both views share a width and padding.
-            labelWidht = (int)Math.Floor(globalWidth / (TotColumns * ((float)2 * CellMarginProportionH + (float)1))); // medidaCelda
-            marginDayLabel = (int)Math.Floor(globalWidth / (TotColumns * ((float)2 * CellMarginProportionH + (float)1)) * (CellMarginProportionH)); // marginCelda
+            labelWidht = (int)Math.Floor(globalWidth / (TotColumns * (2 * CellMarginProportionH + 1))); // medidaCelda
+            marginDayLabel = (int)Math.Floor(globalWidth / (TotColumns * (2 * CellMarginProportionH + 1)) * (CellMarginProportionH)); // marginCelda
             // This variable is reused here to hold the leftover horizontal margin, not the title
             // width.
             headerLabelWidth = (rightPos - leftPos) - 2 * TotColumns * marginDayLabel - TotColumns * labelWidht; // marginIzquierdo
 
             for (int i = 0; i < TotColumns; i++)
             {
-                int col = i;
-
-                labelsLeftOffset = leftPos + headerLabelWidth / 2 + marginDayLabel + col * (labelWidht + 2 * marginDayLabel);
+                labelsLeftOffset = leftPos + headerLabelWidth / 2 + marginDayLabel + i * (labelWidht + 2 * marginDayLabel);
                 labelsRightOffset = labelsLeftOffset + labelWidht;
                 // Colours are recalculated on every layout so they follow the calendar's
                 // non-working weekdays.

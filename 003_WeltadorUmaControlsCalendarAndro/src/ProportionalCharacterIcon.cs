@@ -66,7 +66,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
 				_backgroundColor = value;
 				// The shape only becomes the background once a colour is set; before that the
 				// button stays transparent.
-				_buttonShape.SetColor((int)_backgroundColor);
+				_buttonShape.SetColor(_backgroundColor);
 			    Background = _buttonShape;
 			}
 		}
@@ -113,13 +113,12 @@ namespace Weltador.Uma.Controls.Calendar.Android
 
             // Uses the shorter side, so a non-square view still gets a circle based on its smaller
             // dimension.
-            var width = Math.Min(Width, Height);
-            var height = Math.Min(Width, Height);
+            var side = Math.Min(Width, Height);
 
             // For a 40x30 view: Round gives radius 15, RoundedSquare 7.5, Square 0.
             var radius = Style == DisplayStyle.Round
-				? Math.Min(width, height) / 2f
-				: Style == DisplayStyle.RoundedSquare ? Math.Min(width, height) / 4f : 0;
+				? side / 2f
+				: Style == DisplayStyle.RoundedSquare ? side / 4f : 0;
 
             _buttonShape.SetCornerRadius(radius);
 		}

@@ -32,7 +32,7 @@ namespace Weltador.Uma.Controls.Calendar.Android
 			set
 			{
 				_backgroundColor = value;
-				_buttonShape.SetColor((int)_backgroundColor);
+				_buttonShape.SetColor(_backgroundColor);
 			    Background = _buttonShape;
 			}
 		}

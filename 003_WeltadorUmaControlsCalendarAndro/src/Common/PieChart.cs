@@ -38,9 +38,9 @@ namespace Weltador.Uma.Controls.Calendar.Android.Common
 
         ChartView _chart;
         TextView _caption;
-        public float _chartLayoutWidthtfactor { get; set; } = 1f;
+        public float ChartLayoutWidthFactor { get; set; } = 1f;
 
-        public float _captionLayoutHeightfactor { get; set; } = 0.5f;
+        public float CaptionLayoutHeightFactor { get; set; } = 0.5f;
 
         //  Container for drawing circle
         class ChartView : CalendarButton
@@ -96,7 +96,7 @@ namespace Weltador.Uma.Controls.Calendar.Android.Common
                 var sweepAngle = 360;
                 // Android measures angles clockwise from three o'clock, so -90 starts the first
                 // slice at twelve o'clock.
-                var sweepStep = -90f;
+                var startAngle = -90f;
                 var valuesSum = slices.Sum(i => i.Value);
 
                 // This is a square with sides of length Height, anchored at the top-left corner.
@@ -114,7 +114,7 @@ namespace Weltador.Uma.Controls.Calendar.Android.Common
                         AntiAlias = true
                     };
 
-                    var a = 0.01745329251994329576923690768489 * (s / 2) - sweepStep - 90;
+                    var a = 0.01745329251994329576923690768489 * (s / 2) - startAngle - 90;
                     var x = (int)(explodeOffset * Math.Sin(a));
                     var y = (int)(explodeOffset * Math.Cos(a));
 
@@ -127,14 +127,14 @@ namespace Weltador.Uma.Controls.Calendar.Android.Common
                     right = (int)(right + circleDiameter);
                     var arcrect = new RectF(left, top, bottom, right);
                     canvas.DrawArc(drawRect,
-                            sweepStep,
+                            startAngle,
                             s,
                             true,
                             paint
                         );
                     // The next slice starts exactly where this one ended. For example, -90 + 270
                     // gives 180.
-                    sweepStep = s + sweepStep;
+                    startAngle = s + startAngle;
                 }
 
             }
@@ -156,28 +156,12 @@ namespace Weltador.Uma.Controls.Calendar.Android.Common
 
             // The usable width becomes the side of the square chart. The usable height is then
             // added below it for the caption.
-            var h0 = (float)w;
-            var h1 = (float)h;
-
-            var b0 = (float)0;
-
-            var left = (int)Math.Floor(b0 + h0);
-            var top = (int)Math.Floor(b0);
-            var right = 0;
-            var bottom = (int)Math.Floor(right + h0);
-
             // The chart is a w-by-w square at the top. With w = 300, it spans y 0 to 300.
-            _chart.Layout(0, top, left, bottom);
-
-            var l0 = left;
-            var t0 = right;
-            var r0 = bottom;
-
-            var b1 = (int)Math.Floor(bottom + h1);
+            _chart.Layout(0, 0, w, w);
 
             // The caption sits directly under the chart, full width. With w = 300 and h = 400, it
             // spans y 300 to 700.
-            _caption.Layout(t0, r0, l0, b1);
+            _caption.Layout(0, w, w, w + h);
 
 
         }
