@@ -12,23 +12,23 @@ namespace TimeTracker.Localisation
     /// </summary>
     public class LocalisedStrings : Resources, IModelDisplayNameProvider
     {
-        private static readonly Resources g_res = new Resources();
+        private static readonly Resources _resources = new Resources();
         private readonly ResourceManager _entityResourceManager;
         private readonly ResourceManager _enumResourceManager;
 
 
         public Resources Loc
         {
-            get { return g_res; }
+            get { return _resources; }
         }
 
 
         public LocalisedStrings()
         {
-            Assembly strings = typeof(LocalisedStrings).GetTypeInfo().Assembly;
+            Assembly assembly = typeof(LocalisedStrings).GetTypeInfo().Assembly;
 
-            _entityResourceManager = new ResourceManager("TimeTracker.Localisation.EntityStrings", strings);
-            _enumResourceManager   = new ResourceManager("TimeTracker.Localisation.EnumerationStrings", strings);
+            _entityResourceManager = new ResourceManager("TimeTracker.Localisation.EntityStrings", assembly);
+            _enumResourceManager   = new ResourceManager("TimeTracker.Localisation.EnumerationStrings", assembly);
         }
 
 
