@@ -16,7 +16,7 @@ namespace com.weltatro.timetracker10.android
     {
         private Android.Content.Context _context;
         private DaysDetailView daysView;
-        private DaysDetailsNoSelection glossaryView;
+        private DaysDetailsNoSelection noSelectionView;
         int layoutWidth;
         int layoutHeight;
         int _controllerHeight;
@@ -56,13 +56,13 @@ namespace com.weltatro.timetracker10.android
             _controllerWidth = layoutWidth;
 
             daysView.LayoutParameters = new LayoutParams(_controllerWidth, _controllerHeight);
-            glossaryView.LayoutParameters = new LayoutParams(_controllerWidth, _controllerHeight);
+            noSelectionView.LayoutParameters = new LayoutParams(_controllerWidth, _controllerHeight);
             base.OnMeasure(widthMeasureSpec, heightMeasureSpec);
         }
 
         private void Initialize()
         {
-            glossaryView = new DaysDetailsNoSelection(_context);
+            noSelectionView = new DaysDetailsNoSelection(_context);
 
             daysView = new DaysDetailView(_context)
             {
@@ -82,26 +82,24 @@ namespace com.weltatro.timetracker10.android
 
         Android.Views.View GetDetailsView()
         {
-            var v = daysView;
-            v.DaySummaries = DaySummaries;
-            v.ProjectHoursCommand = ProjectHoursCommand;
-            v.WorkOrderHoursCommand = WorkOrderHoursCommand;
+            daysView.DaySummaries = DaySummaries;
+            daysView.ProjectHoursCommand = ProjectHoursCommand;
+            daysView.WorkOrderHoursCommand = WorkOrderHoursCommand;
 
             // Only one child is ever present; re-adding the same view each update keeps it as the
             // only child.
             RemoveAllViews();
             AddView(daysView);
 
-            return v;
+            return daysView;
         }
 
         Android.Views.View GetDetailNoSelectionView()
         {
-            var v = glossaryView;
             RemoveAllViews();
-            AddView(glossaryView);
+            AddView(noSelectionView);
 
-            return v;
+            return noSelectionView;
         }
     }
 }

@@ -81,10 +81,10 @@ namespace com.weltatro.timetracker10.android
                     }
                     else
                     {
-                        var newRow = DataRow as TimeTracker.Data.IDaySummaryRecord;
-                        if (newRow != null)
+                        var summaryRow = DataRow as TimeTracker.Data.IDaySummaryRecord;
+                        if (summaryRow != null)
                         {
-                            SyncState = newRow.SyncState;
+                            SyncState = summaryRow.SyncState;
                             _deleted = false;
 
                         }
@@ -242,9 +242,9 @@ namespace com.weltatro.timetracker10.android
         void LayoutControls()
         {
             var globalWidth = Width;
-            var globalHalfHeight = Height;
+            var globalHeight = Height;
             var width_cell = globalWidth - PaddingLeft - PaddingRight;
-            var height_cell = globalHalfHeight - PaddingBottom - PaddingTop;
+            var height_cell = globalHeight - PaddingBottom - PaddingTop;
             var horizontalMargin = width_cell * MarginHorizontalFactor;
 
             textHeight =  height_cell * TextHeightFactor;
@@ -254,31 +254,28 @@ namespace com.weltatro.timetracker10.android
             _syncBulb.Layout(5, 5, 30, 30);
 
             var x = width_cell * TextLableWidthFactor;
-            var halfX = x;
-            var y = textHeight;
 
-            var t0 = PaddingLeft;
-            var r0 = (int)Math.Floor(t0 + x);
+            var l0 = PaddingLeft;
+            var r0 = (int)Math.Floor(l0 + x);
             // Centres the text band vertically; with TextHeightFactor 1 this comes to half the
             // vertical padding, e.g. (40-40+4+4)/2 = 4.
-            var t0_1 = (int)Math.Floor(  (height_cell - textHeight + PaddingTop + PaddingBottom) / 2);
-            var t1_2 = (int)Math.Floor(t0_1 + textHeight);
+            var t0 = (int)Math.Floor(  (height_cell - textHeight + PaddingTop + PaddingBottom) / 2);
+            var b0 = (int)Math.Floor(t0 + textHeight);
 
-            _textLabel.Layout(t0, t0_1, r0, t1_2);
+            _textLabel.Layout(l0, t0, r0, b0);
 
-            var l1 = t0;
+            var l1 = l0;
             var r1 = r0;
-            var t1 = t0_1;
-            var b1 = t1_2;
+            var t1 = t0;
+            var b1 = b0;
 
 
-            var valAreaWidthFactor = width_cell * ValueLableWidthFactor;
-            var valAreaHeightFactor = textHeight;
+            var valueLabelWidth = width_cell * ValueLableWidthFactor;
 
             // The value area starts where the label ends plus one margin and is one more margin
             // wide. Example: 300 px width, factor 0.02 gives 6 px, so the value spans 204 to 270.
-            var l2 = (int)Math.Floor(l1 + halfX + horizontalMargin);
-            var r2 = (int)Math.Floor(l2 + valAreaWidthFactor+ horizontalMargin);
+            var l2 = (int)Math.Floor(l1 + x + horizontalMargin);
+            var r2 = (int)Math.Floor(l2 + valueLabelWidth+ horizontalMargin);
             var t2 = t1;
             var b2 = b1;
 
@@ -290,13 +287,12 @@ namespace com.weltatro.timetracker10.android
             b1 = b2;
 
 
-            var nextButtonWidthFactor = width_cell * NextbuttonWidthFactor;
-            var nextButtonHeightFactor = textHeight;
+            var nextButtonWidth = width_cell * NextbuttonWidthFactor;
 
             // The next button begins at the value area's right edge and so also moves with the
             // margins.
             var l3 = r1;
-            var r3 = (int)Math.Floor(l3 + nextButtonWidthFactor);
+            var r3 = (int)Math.Floor(l3 + nextButtonWidth);
             var t3 = t1;
             var b3 = b1;
 
@@ -412,7 +408,7 @@ namespace com.weltatro.timetracker10.android
     /// </summary>
     public class DaysDetailsNoSelection : LinearLayout
     {
-        Android.Content.Context context;
+        Android.Content.Context _context;
         TextView noSelectionMsg;
 
         public float TextLableWidthFactor {
@@ -428,9 +424,9 @@ namespace com.weltatro.timetracker10.android
         public static int ViewIdentity { get; set; }
 
 
-        public DaysDetailsNoSelection (Android.Content.Context c) : base(c)
+        public DaysDetailsNoSelection (Android.Content.Context context) : base(context)
         {
-            this.context = c;
+            this._context = context;
             Initialize ();
         }
 
@@ -440,23 +436,21 @@ namespace com.weltatro.timetracker10.android
             var height_cell = Height - PaddingTop - PaddingBottom;
 
             var x = width_cell * TextLableWidthFactor;
-            var halfX = x;
             var y = height_cell * TextHeightFactor;
-            var halfY = y;
 
-            var t0 = PaddingLeft;
-            var r0 = t0 + (int)Math.Floor(x);
+            var l0 = PaddingLeft;
+            var r0 = l0 + (int)Math.Floor(x);
             // The floor applies to the difference before the integer division. Example: a 100 px
             // cell with factor 0.5 gives a message band from 25 to 75.
-            var t0_1 = (int)Math.Floor(height_cell - halfY) / 2;
-            var t1_2 = t0_1 + (int)Math.Floor(halfY);
+            var t0 = (int)Math.Floor(height_cell - y) / 2;
+            var b0 = t0 + (int)Math.Floor(y);
 
-            noSelectionMsg.Layout(t0, t0_1, r0, t1_2);
+            noSelectionMsg.Layout(l0, t0, r0, b0);
         }
 
         public void Initialize ()
         {
-            noSelectionMsg = new TextView (context) {
+            noSelectionMsg = new TextView (_context) {
                 Text = TimeTracker.Localisation.Resources.NoDaySelectionText
 
             };

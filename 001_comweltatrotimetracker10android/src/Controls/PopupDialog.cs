@@ -62,7 +62,7 @@ namespace com.weltatro.timetracker10.android.Controls
                 _syncStateColor = value;
                 // Also recolours the header background, which is already built, so the setter
                 // works after construction.
-                _gdHeader.SetColor((int)_syncStateColor);
+                _gdHeader.SetColor(_syncStateColor);
             }
         }
 
@@ -140,7 +140,7 @@ namespace com.weltatro.timetracker10.android.Controls
             _gdContainer = new GradientDrawable();
 
             _gdHeader = new GradientDrawable();
-            _gdHeader.SetColor((int)_syncStateColor);
+            _gdHeader.SetColor(_syncStateColor);
             // Radii go in pairs in the order top-left, top-right, bottom-right, bottom-left, so
             // only the header's top corners are rounded.
             _gdHeader.SetCornerRadii(new float[] {   pixel, pixel, 
@@ -149,7 +149,7 @@ namespace com.weltatro.timetracker10.android.Controls
                                                      0, 0  });
 
             _gdBody = new GradientDrawable();
-            _gdBody.SetColor((int)Android.Graphics.Color.White);
+            _gdBody.SetColor(Android.Graphics.Color.White);
             // The body rounds only its bottom corners, so together with the header the popup has a
             // single rounded outline.
             _gdBody.SetCornerRadii(new float[] {  0,     0, 
@@ -165,13 +165,13 @@ namespace com.weltatro.timetracker10.android.Controls
 
             _llHeader = new LinearLayout(_context);
             // The header gets a quarter of the height and the body three quarters.
-            _llHeader.LayoutParameters = new ViewGroup.LayoutParams(width, (int)(height/4));
+            _llHeader.LayoutParameters = new ViewGroup.LayoutParams(width, height / 4);
             _llHeader.Orientation = Android.Widget.Orientation.Vertical;
             _llHeader.Background = _gdHeader;
             _llHeader.SetPadding(0, 4, 0, 0);
 
             _llBody = new LinearLayout(_context);
-            _llBody.LayoutParameters = new ViewGroup.LayoutParams(width, (int)(height * 3 / 4));
+            _llBody.LayoutParameters = new ViewGroup.LayoutParams(width, height * 3 / 4);
             _llBody.Orientation = Android.Widget.Orientation.Vertical;
             _llBody.Background = _gdBody;
             _llBody.SetPadding(10, 4, 10, 4);

@@ -58,7 +58,7 @@ namespace com.weltatro.timetracker10.android.Controls
                 if (_progressColor != value)
                 {
                     _progressColor = value;
-                    RequestLayout();
+                    RequestRedraw();
                 }
             }
         }
@@ -99,7 +99,7 @@ namespace com.weltatro.timetracker10.android.Controls
                 if (newValue != _statusPercent)
                 {
                     _statusPercent = newValue;
-                    RequestLayout();
+                    RequestRedraw();
                 }
             }
         }
@@ -112,7 +112,7 @@ namespace com.weltatro.timetracker10.android.Controls
 				if (_state != value)
 				{
 					_state = value;
-					RequestLayout();
+					RequestRedraw();
 				}
 			}
 		}
@@ -125,7 +125,7 @@ namespace com.weltatro.timetracker10.android.Controls
 				if (_subState != value)
 				{
 					_subState = value;
-					RequestLayout();
+					RequestRedraw();
 				}
 			}
 		}
@@ -169,7 +169,7 @@ namespace com.weltatro.timetracker10.android.Controls
         /// <summary>
         /// Delegate display refresh
         /// </summary>
-        private void RequestLayout()
+        private void RequestRedraw()
         {
 			// The view is redrawn at once, even while the lock is held; the lock only sets the
 			// flag.

@@ -114,13 +114,13 @@ namespace com.weltatro.timetracker10.android.Controls
         /// </summary>
         private void SyncIcon_Click(object sender, EventArgs e)
         {
-            var d = new PopupDialog(_context);
-            d.SyncMessageHeader = SyncMessageHeader;
-            d.SyncMessage = SyncMessage;
-            d.SyncStateColor = SyncStateColor;
-            d.IsSyncMonitorLinkEnabled = IsSyncMonitorLinkEnabled;
-            d.OnRequestSyncScreen = OnRequestSyncScreen;
-            d.Show();
+            var dialog = new PopupDialog(_context);
+            dialog.SyncMessageHeader = SyncMessageHeader;
+            dialog.SyncMessage = SyncMessage;
+            dialog.SyncStateColor = SyncStateColor;
+            dialog.IsSyncMonitorLinkEnabled = IsSyncMonitorLinkEnabled;
+            dialog.OnRequestSyncScreen = OnRequestSyncScreen;
+            dialog.Show();
         }
     }
 }

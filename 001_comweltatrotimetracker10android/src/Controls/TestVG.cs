@@ -19,7 +19,7 @@ namespace com.weltatro.timetracker10.android.Controls
 
         #region ***** Members *****
         private Context _context;
-        StateDisplay _sd;
+        StateDisplay _stateDisplay;
         #endregion
 
         #region ***** Layout (non-Docblock) *****
@@ -28,15 +28,15 @@ namespace com.weltatro.timetracker10.android.Controls
             base.PerformLayout(changed, l, t, r, b);
 
             // The child is placed with the bounds this control received.
-            _sd.Layout(l, t, r, b);
+            _stateDisplay.Layout(l, t, r, b);
         }
         #endregion
 
         #region ***** Initialization *****
         protected override void InitializeDetails(Context context)
         {
-            _sd = new StateDisplay(context);
-            AddDetailView(_sd);
+            _stateDisplay = new StateDisplay(context);
+            AddDetailView(_stateDisplay);
         }
         #endregion
     }

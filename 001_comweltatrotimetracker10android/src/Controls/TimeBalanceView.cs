@@ -66,7 +66,7 @@ namespace com.weltatro.timetracker10.android.Controls
             ScreenHeight = _metrics.HeightPixels;
 
             LayoutHelper = new ScrollView(_context);
-            LayoutHelper.LayoutParameters = new LinearLayout.LayoutParams(-1, -1);
+            LayoutHelper.LayoutParameters = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.MatchParent);
             AddView(LayoutHelper);
 
             // Line height follows screen height, e.g. 2000 px * 0.08 = 160 px per line.

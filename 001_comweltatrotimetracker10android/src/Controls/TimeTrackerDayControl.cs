@@ -84,11 +84,11 @@ namespace com.weltatro.timetracker10.android.Controls
             _iconAlert.Layout(ileft, itop, iright, ibottom);
 
             // Sync bulb occupies entire lower 20%, scaled and centered.
-            int bulbXOffset = (int)((r - l) * .25);
-            int bulbWidth = ((r - l) - bulbXOffset);
-            int bulbYOffset = (int)(this.Height * .8);
-            int bulbHeight = this.Height;
-            _syncBulb.Layout(bulbXOffset, bulbYOffset, bulbWidth, bulbHeight);
+            int bulbLeft = (int)((r - l) * .25);
+            int bulbRight = ((r - l) - bulbLeft);
+            int bulbTop = (int)(this.Height * .8);
+            int bulbBottom = this.Height;
+            _syncBulb.Layout(bulbLeft, bulbTop, bulbRight, bulbBottom);
         }
 
 		#endregion

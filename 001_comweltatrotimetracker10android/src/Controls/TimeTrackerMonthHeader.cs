@@ -45,8 +45,8 @@ namespace com.weltatro.timetracker10.android.Controls
 
             // The icon is a square one fourteenth of the header width, at the top-left corner; for
             // example, 700 px gives 50 px.
-            int h = (int)((r - l) * (1 / 14f)); 
-			_syncIcon.Layout(0, 0, h, h);
+            int iconSize = (int)((r - l) * (1 / 14f)); 
+			_syncIcon.Layout(0, 0, iconSize, iconSize);
         }
  		#endregion
 

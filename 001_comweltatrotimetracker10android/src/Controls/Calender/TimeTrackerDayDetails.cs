@@ -40,7 +40,7 @@ namespace com.weltatro.timetracker10.android.Controls.Calender
         private float layoutHeight;
         private int _controllerHeight = 0;
         private int _controllerWidth = 0;
-        private float ControllerHeightFactor = (float)0.23;   //Percentange of the screen height that used to set the height of the playercontroller panel.
+        private float ControllerHeightFactor = 0.23f;   //Percentange of the screen height that used to set the height of the playercontroller panel.
         private ActionButtonPanel _topButtonPanel;
         private ActionButtonPanel _bottomButtonPanel;
         private DayHeader _dayHeader;
@@ -106,12 +106,12 @@ namespace com.weltatro.timetracker10.android.Controls.Calender
             this._context = Context;
             Initialize();
         }
-        public TimeTrackerDayDetails(Context context, DayDetailVM vm1) : base(context)
+        public TimeTrackerDayDetails(Context context, DayDetailVM vm) : base(context)
         {
             this._context = Context;
             // The constructor that takes a view model stores it in the field without subscribing
             // to OnRequestRefresh and without calling BuildUi. Assign it through VM to get both.
-            this._vm = vm1;
+            this._vm = vm;
             Initialize();
         }
 
@@ -532,7 +532,7 @@ namespace com.weltatro.timetracker10.android.Controls.Calender
 
                 // The total counts both project and work-order hours, even if only one kind of
                 // reporting is enabled and so only one detail line is shown.
-                _jobHours.LabelValue = (float)(ProjectsHours.DayTotal + WorkOrderHours.DayTotal);
+                _jobHours.LabelValue = ProjectsHours.DayTotal + WorkOrderHours.DayTotal;
                 _jobHours.ShowValue = true;
 
                 if (AppParameterExtensions.IsProjectReportingEnabled)

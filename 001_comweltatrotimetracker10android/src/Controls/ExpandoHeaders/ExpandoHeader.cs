@@ -202,7 +202,7 @@ namespace com.weltatro.timetracker10.android.Controls.ExpandoHeaders
 		public void UpdateStateDisplay()
         {
             // Null entries are skipped for state display.
-            var applicableChildrens = Childrens.Cast<IDetailLine>().Where(i => i != null);
+            var applicableChildrens = Childrens.Where(i => i != null);
             if ( ! applicableChildrens.HasAny())
             {
                 // With no children the header shows the Created state.
@@ -229,7 +229,7 @@ namespace com.weltatro.timetracker10.android.Controls.ExpandoHeaders
 
         void SetChildStates()
         {
-            foreach (var child in Childrens.Cast<IDetailLine>().Where(i => i != null))
+            foreach (var child in Childrens.Where(i => i != null))
             {
                 child.CanTap = this.CanTap;
             }
@@ -264,7 +264,7 @@ namespace com.weltatro.timetracker10.android.Controls.ExpandoHeaders
             // No next-button column in the header; label and value take 60% and 40%.
             this.Label.NextbuttonWidthFactor = 0;
 
-            this.Label.BackgroundColor = Colors.LightGrayBackgroundColor.AsDroidColor(); ;
+            this.Label.BackgroundColor = Colors.LightGrayBackgroundColor.AsDroidColor();
             this.Label.LayoutParameters = new Android.Widget.LinearLayout.LayoutParams((int)Math.Floor(ScreenWidth * LableWidthFactor), (int)Math.Floor(ScreenHeight * LableHeightFactor));
             this.Header.AddView(this.Label);
 

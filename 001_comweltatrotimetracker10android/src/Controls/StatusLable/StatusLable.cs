@@ -34,7 +34,7 @@ namespace com.weltatro.timetracker10.android.Controls.StatusLable
             {
                 _backgroundColor = value;
                 // The shape is reassigned as background on every colour change.
-                _buttonShape.SetColor((int)_backgroundColor);
+                _buttonShape.SetColor(_backgroundColor);
                 this.Background = _buttonShape;
             }
         }
@@ -64,9 +64,7 @@ namespace com.weltatro.timetracker10.android.Controls.StatusLable
             base.OnLayout(changed, l, t, r, b);
             // Uses the shorter side so the corners become a pill or circle, e.g. 200x40 gives
             // radius 20.
-            int height = Math.Min(this.Width, this.Height);
-            int width = Math.Min(this.Width, this.Height);
-            var cornerRadius = Math.Min(height, width) / 2f;
+            var cornerRadius = Math.Min(this.Width, this.Height) / 2f;
             _buttonShape.SetCornerRadius(cornerRadius);
         }
 
@@ -96,7 +94,7 @@ namespace com.weltatro.timetracker10.android.Controls.StatusLable
         /// <summary>
         /// Fraction of screen width used for every badge and spacer, e.g. 1080 * 0.27 = 291 px.
         /// </summary>
-        public float textViewWidth { get; set; } = 0.27f; 
+        public float TextViewWidthFactor { get; set; } = 0.27f; 
 
         public int ScreenWidth { get; set; }
         public int ScreenHeight { get; set; }
@@ -161,20 +159,20 @@ namespace com.weltatro.timetracker10.android.Controls.StatusLable
 
             var start = new LinearLayout(this._context);
             // Empty spacer above the status badge.
-            start.LayoutParameters = new LayoutParams((int)Math.Floor(ScreenWidth * textViewWidth), 50);
+            start.LayoutParameters = new LayoutParams((int)Math.Floor(ScreenWidth * TextViewWidthFactor), 50);
             AddView(start);
 
             _stutusIcon = new statusLableIcon(_context);
-            _stutusIcon.LayoutParameters = new ViewGroup.LayoutParams((int)Math.Floor(ScreenWidth * textViewWidth), ViewGroup.LayoutParams.WrapContent);
+            _stutusIcon.LayoutParameters = new ViewGroup.LayoutParams((int)Math.Floor(ScreenWidth * TextViewWidthFactor), ViewGroup.LayoutParams.WrapContent);
             AddView(_stutusIcon);
 
             var middle = new LinearLayout(_context);
-            middle.LayoutParameters = new LayoutParams((int)Math.Floor(ScreenWidth * textViewWidth), 50);
+            middle.LayoutParameters = new LayoutParams((int)Math.Floor(ScreenWidth * TextViewWidthFactor), 50);
             AddView(middle);
 
             _syncIcon = new statusLableIcon(_context);
             // The sync badge has a fixed 50 px height, unlike the wrap-content status badge.
-            _syncIcon.LayoutParameters = new ViewGroup.LayoutParams((int)Math.Floor(ScreenWidth * textViewWidth), 50);
+            _syncIcon.LayoutParameters = new ViewGroup.LayoutParams((int)Math.Floor(ScreenWidth * TextViewWidthFactor), 50);
             // White text is meant to be read over the orange syncing background.
             _syncIcon.Color = Color.White;
             AddView(_syncIcon);

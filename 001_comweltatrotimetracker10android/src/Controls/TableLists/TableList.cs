@@ -66,7 +66,7 @@ namespace com.weltatro.timetracker10.android.Controls.TableLists
             {
                 BackgroundColor = Colors.WeltadorLightGreen.AsDroidColor(),
                 BoldFactorRow = true,
-                LayoutParameters = new ViewGroup.LayoutParams(-1, -2),
+                LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent),
             };
 
             this.AddView(_header);
@@ -76,7 +76,7 @@ namespace com.weltatro.timetracker10.android.Controls.TableLists
                 // Data rows get indexes 0 to Rows-1, which are passed to GetRowContents.
                 this.AddView(new RowView(this._context, this.Columns, i)
                 {
-                    LayoutParameters = new ViewGroup.LayoutParams(-1, -2),
+                    LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent),
                 });
             }
         }
@@ -159,7 +159,7 @@ namespace com.weltatro.timetracker10.android.Controls.TableLists
 
             private void Initialize()
             {
-                _cellParam = new TableRow.LayoutParams(-2,-2);
+                _cellParam = new TableRow.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
                 for (int i = 0; i < _columns; i++)
                 {
                     this.AddView(new CellView(_context), _cellParam);
