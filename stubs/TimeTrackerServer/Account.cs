@@ -40,7 +40,7 @@ namespace TimeTrackerServer
         /// </summary>
         public static Account FromSeed(JsonObject seed, IEnumerable<string> tables)
         {
-            var a = new Account
+            var account = new Account
             {
                 User = (string)seed["user"],
                 Password = (string)seed["password"],
@@ -56,15 +56,15 @@ namespace TimeTrackerServer
                 Entitlements = seed["entitlements"].AsObject().ToDictionary(p => p.Key, p => (double)p.Value),
                 Tables = new Dictionary<string, List<JsonObject>>()
             };
-            a.ManualResultDays = new HashSet<DateTime>(seed["manualResultDays"].AsArray().Select(n => a.WorkDay((int)n)));
-            a.ConfirmedDays = new HashSet<DateTime>(seed["confirmedDays"].AsArray().Select(n => a.WorkDay((int)n)));
-            a.DemoDate = seed["demoDate"] == null ? (DateTime?)null : a.WorkDay((int)seed["demoDate"]);
+            account.ManualResultDays = new HashSet<DateTime>(seed["manualResultDays"].AsArray().Select(n => account.WorkDay((int)n)));
+            account.ConfirmedDays = new HashSet<DateTime>(seed["confirmedDays"].AsArray().Select(n => account.WorkDay((int)n)));
+            account.DemoDate = seed["demoDate"] == null ? (DateTime?)null : account.WorkDay((int)seed["demoDate"]);
             var rows = seed["tables"].AsObject();
             foreach (var table in tables)
             {
-                a.Tables[table] = (rows[table]?.AsArray() ?? new JsonArray()).Select((r, i) => a.FromSeedRow(r.AsObject(), i + 1)).ToList();
+                account.Tables[table] = (rows[table]?.AsArray() ?? new JsonArray()).Select((r, i) => account.FromSeedRow(r.AsObject(), i + 1)).ToList();
             }
-            return a;
+            return account;
         }
 
         public double PlanHours(DateTime day) => WeekPlan[(int)day.DayOfWeek];

@@ -18,12 +18,12 @@ namespace TimeTrackerServer
         /// </summary>
         public const long CalculatedIdBase = 1_000_000_000;
 
-        private readonly Account _a;
+        private readonly Account _account;
         private readonly Dictionary<string, List<JsonObject>> _lists;
 
         public EmployeeData(Account account, Dictionary<string, List<JsonObject>> lists)
         {
-            _a = account;
+            _account = account;
             _lists = lists;
         }
 
@@ -34,11 +34,11 @@ namespace TimeTrackerServer
             {
                 tables[list.Key] = Array(list.Value);
             }
-            foreach (var table in _a.Tables.Where(t => t.Key != "TimePersDiaryResult"))
+            foreach (var table in _account.Tables.Where(t => t.Key != "TimePersDiaryResult"))
             {
                 tables[table.Key] = Array(table.Value);
             }
-            var results = _a.Tables["TimePersDiaryResult"].Concat(CalculatedResults()).ToList();
+            var results = _account.Tables["TimePersDiaryResult"].Concat(CalculatedResults()).ToList();
             tables["TimePersDiaryResult"] = Array(results);
             tables["AppParameter"] = Array(Parameters());
             tables["EmpDailySchedule"] = Array(Schedules());
@@ -51,9 +51,9 @@ namespace TimeTrackerServer
 
         private IEnumerable<JsonObject> Parameters()
         {
-            var values = _a.Parameters.ToDictionary(p => p.Key, p => (string)p.Value);
-            values["CalendarStartDate"] = _a.CalendarStart.ToString("yyyy-MM-dd");
-            values["CalendarEndDate"] = _a.CalendarEnd.ToString("yyyy-MM-dd");
+            var values = _account.Parameters.ToDictionary(p => p.Key, p => (string)p.Value);
+            values["CalendarStartDate"] = _account.CalendarStart.ToString("yyyy-MM-dd");
+            values["CalendarEndDate"] = _account.CalendarEnd.ToString("yyyy-MM-dd");
             return values.Select((p, i) => new JsonObject { ["RowId"] = i + 1, ["Name"] = p.Key, ["Value"] = p.Value });
         }
 
@@ -63,27 +63,27 @@ namespace TimeTrackerServer
         private IEnumerable<JsonObject> Schedules()
         {
             var id = 1;
-            for (var day = _a.CalendarStart; day <= _a.CalendarEnd; day = day.AddDays(1))
+            for (var day = _account.CalendarStart; day <= _account.CalendarEnd; day = day.AddDays(1))
             {
-                var hours = _a.PlanHours(day);
+                var hours = _account.PlanHours(day);
                 if (hours == 0)
                 {
                     continue;
                 }
-                var confirmed = _a.ConfirmedDays.Contains(day);
-                var closed = _a.IsClosed(day);
+                var confirmed = _account.ConfirmedDays.Contains(day);
+                var closed = _account.IsClosed(day);
                 yield return new JsonObject
                 {
                     ["RowId"] = id++,
                     ["AccountDate"] = Account.Format(day),
                     ["ScheduleCode"] = "D" + hours,
                     ["PlannedHours"] = hours,
-                    ["PlannedStart"] = Account.Format(day + _a.PlannedStart),
-                    ["PlannedEnd"] = Account.Format(day + _a.PlannedStart + TimeSpan.FromHours(hours)),
-                    ["IsManualResultsBased"] = _a.ManualResultDays.Contains(day),
+                    ["PlannedStart"] = Account.Format(day + _account.PlannedStart),
+                    ["PlannedEnd"] = Account.Format(day + _account.PlannedStart + TimeSpan.FromHours(hours)),
+                    ["IsManualResultsBased"] = _account.ManualResultDays.Contains(day),
                     ["DayStatus"] = closed ? "Closed" : confirmed ? "Confirmed" : "Open",
                     ["IsEditable"] = !closed,
-                    ["IsConfirmable"] = _a.IsConfirmable(day),
+                    ["IsConfirmable"] = _account.IsConfirmable(day),
                     ["Confirmed"] = confirmed,
                     ["SyncRequiredRes"] = Clockings(day).Any(c => c["EndTime"] == null) ? "TRUE" : "FALSE"
                 };
@@ -96,10 +96,10 @@ namespace TimeTrackerServer
         /// </summary>
         private IEnumerable<JsonObject> CalculatedResults()
         {
-            foreach (var day in _a.Tables["TimePersDiaryClocking"].Select(c => Account.Date(c, "AccountDate").Value).Distinct())
+            foreach (var day in _account.Tables["TimePersDiaryClocking"].Select(c => Account.Date(c, "AccountDate").Value).Distinct())
             {
                 var clockings = Clockings(day).ToList();
-                if (_a.ManualResultDays.Contains(day) || clockings.Any(c => c["EndTime"] == null))
+                if (_account.ManualResultDays.Contains(day) || clockings.Any(c => c["EndTime"] == null))
                 {
                     continue;
                 }
@@ -130,16 +130,16 @@ namespace TimeTrackerServer
         private IEnumerable<JsonObject> Balances(List<JsonObject> results)
         {
             var id = 1;
-            var flex = _a.OpeningFlex;
-            var holiday = _a.Entitlements.TryGetValue("HOL", out var entitlement) ? entitlement : 0;
-            for (var day = _a.CalendarStart; day <= DateTime.Today; day = day.AddDays(1))
+            var flex = _account.OpeningFlex;
+            var holiday = _account.Entitlements.TryGetValue("HOL", out var entitlement) ? entitlement : 0;
+            for (var day = _account.CalendarStart; day <= DateTime.Today; day = day.AddDays(1))
             {
                 var reported = results.Where(r => Account.Date(r, "AccountDate") == day).ToList();
                 if (day < DateTime.Today && reported.Count > 0)
                 {
-                    flex += reported.Where(r => WageType(r) != "Extra").Sum(r => (double?)r["WageHours"] ?? 0) - _a.PlanHours(day);
+                    flex += reported.Where(r => WageType(r) != "Extra").Sum(r => (double?)r["WageHours"] ?? 0) - _account.PlanHours(day);
                 }
-                holiday -= Requests("HOL", "Approved").Count(r => Account.Date(r, "DateFrom") <= day && day <= Account.Date(r, "DateTo") && _a.PlanHours(day) > 0);
+                holiday -= Requests("HOL", "Approved").Count(r => Account.Date(r, "DateFrom") <= day && day <= Account.Date(r, "DateTo") && _account.PlanHours(day) > 0);
                 yield return Balance(id++, day, "Flex time (h)", Math.Round(flex, 2));
                 yield return Balance(id++, day, "Holiday left (days)", holiday);
             }
@@ -151,7 +151,7 @@ namespace TimeTrackerServer
         private IEnumerable<JsonObject> Limits()
         {
             var id = 1;
-            foreach (var e in _a.Entitlements)
+            foreach (var e in _account.Entitlements)
             {
                 var approved = Requests(e.Key, "Approved").Sum(WorkingDays);
                 var requested = Requests(e.Key, "Registered").Concat(Requests(e.Key, "Submitted")).Sum(WorkingDays);
@@ -172,17 +172,17 @@ namespace TimeTrackerServer
 
         #region Helpers
 
-        private IEnumerable<JsonObject> Clockings(DateTime day) => _a.Tables["TimePersDiaryClocking"].Where(c => Account.Date(c, "AccountDate") == day);
+        private IEnumerable<JsonObject> Clockings(DateTime day) => _account.Tables["TimePersDiaryClocking"].Where(c => Account.Date(c, "AccountDate") == day);
 
         private IEnumerable<JsonObject> Requests(string absenceType, string status) =>
-            _a.Tables["HolidayRequest"].Where(r => (string)r["AbsenceType"] == absenceType && (string)r["Status"] == status);
+            _account.Tables["HolidayRequest"].Where(r => (string)r["AbsenceType"] == absenceType && (string)r["Status"] == status);
 
         private double WorkingDays(JsonObject request)
         {
             var days = 0;
             for (var d = Account.Date(request, "DateFrom").Value; d <= Account.Date(request, "DateTo").Value; d = d.AddDays(1))
             {
-                days += _a.PlanHours(d) > 0 ? 1 : 0;
+                days += _account.PlanHours(d) > 0 ? 1 : 0;
             }
             return days;
         }

@@ -100,7 +100,7 @@ namespace Android.Support.V4.View
                     _dragging = false;
                     break;
                 case MotionEventActions.Move:
-                    if (!_dragging && Math.Abs(e.GetX() - _downX) > 24)
+                    if (!_dragging && Math.Abs(e.GetX() - _downX) > TouchSlop)
                     {
                         _dragging = true;
                         CancelChildTouch(e);

@@ -20,7 +20,7 @@ namespace Android.Views
         /// <summary>
         /// Touch slop: how far a finger may leave a pressed view before the press is dropped.
         /// </summary>
-        private const int TouchSlop = 24;
+        internal const int TouchSlop = 24;
 
         #region Fields
         private ViewStates _visibility = ViewStates.Visible;

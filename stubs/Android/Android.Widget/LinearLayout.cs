@@ -83,7 +83,7 @@ namespace Android.Widget
             var free = vertical ? b - t - PaddingTop - PaddingBottom - used : r - l - PaddingLeft - PaddingRight - used;
             var mainGravity = vertical ? (int)_gravity & 0x70 : (int)_gravity & 7;
             var crossGravity = vertical ? (int)_gravity & 7 : (int)_gravity & 0x70;
-            var pos = (vertical ? PaddingTop : PaddingLeft) + (mainGravity == 16 || mainGravity == 1 ? free / 2 : mainGravity == 80 || mainGravity == 5 ? free : 0);
+            var pos = (vertical ? PaddingTop : PaddingLeft) + (mainGravity == (int)GravityFlags.CenterVertical || mainGravity == (int)GravityFlags.CenterHorizontal ? free / 2 : mainGravity == (int)GravityFlags.Bottom || mainGravity == (int)GravityFlags.Right ? free : 0);
             foreach (var child in children)
             {
                 var lp = Params(child);
@@ -91,8 +91,8 @@ namespace Android.Widget
                 var crossSize = vertical ? child.MeasuredWidth : child.MeasuredHeight;
                 var crossBefore = vertical ? lp.LeftMargin : lp.TopMargin;
                 var crossAfter = vertical ? lp.RightMargin : lp.BottomMargin;
-                var crossPos = (vertical ? PaddingLeft : PaddingTop) + (crossGravity == 1 || crossGravity == 16 ? (crossSpace - crossSize) / 2
-                    : crossGravity == 5 || crossGravity == 80 ? crossSpace - crossSize - crossAfter : crossBefore);
+                var crossPos = (vertical ? PaddingLeft : PaddingTop) + (crossGravity == (int)GravityFlags.CenterHorizontal || crossGravity == (int)GravityFlags.CenterVertical ? (crossSpace - crossSize) / 2
+                    : crossGravity == (int)GravityFlags.Right || crossGravity == (int)GravityFlags.Bottom ? crossSpace - crossSize - crossAfter : crossBefore);
                 pos += vertical ? lp.TopMargin : lp.LeftMargin;
                 if (vertical)
                 {

@@ -52,7 +52,7 @@ namespace Android.Widget
 
         public PaintFlags PaintFlags { get; set; }
 
-        public int CurrentTextColor { get; private set; } = unchecked((int)0xff000000);
+        public int CurrentTextColor { get; private set; } = Color.Black;
 
         /// <summary>
         /// In pixels when read; in sp when set.
