@@ -39,14 +39,14 @@ namespace com.weltatro.timetracker10.android
             // position 0 is the start date minus 15 days.
             var day = VM.Parent.GetDay(((System.DateTime)_startDate).AddDays(position - _START_POS));
 
-            if (day != default(CalendarDay))                
+            if (day != null)                
             {
                 // This replaces the stored VM, so after any page is built, VM points at the last
                 // day fetched. Lookups still use _startDate, so the page offsets do not drift.
                 VM = VM.Parent.GetProjectHoursVm((TimeTrackerDay) day);
             }
             // A day outside the calendar range gets an empty page, not the last built day's details.
-            return day != default(CalendarDay) ? DayDetails.NewInstance(VM) : new Android.Support.V4.App.Fragment();
+            return day != null ? DayDetails.NewInstance(VM) : new Android.Support.V4.App.Fragment();
         }
     }
 }

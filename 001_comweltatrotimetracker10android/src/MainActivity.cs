@@ -164,7 +164,7 @@ namespace com.weltatro.timetracker10.android
                 // Above API 21 the five-argument constructor is used so the popup is anchored to
                 // the right with a style; older versions fall back to the plain anchor
                 // constructor.
-                if ((int)Build.VERSION.SdkInt > 21)
+                if (Build.VERSION.SdkInt > BuildVersionCodes.Lollipop)
                 {
                     popUpMenu = new PopupMenu(this, _popLayout, GravityFlags.Right, 2130903282, 82);
                 }
@@ -187,7 +187,7 @@ namespace com.weltatro.timetracker10.android
                     ActionMenuItem viewDay = new ActionMenuItem(Strings.HomeMenuDayDetails, null)
                     {
                         ShowAsAction = ShowAsAction.CollapseActionView,
-                        Icon = (int)Build.VERSION.SdkInt > 27 ? 0 : Resource.Drawable.ic_content_paste_white_48dp,
+                        Icon = Build.VERSION.SdkInt > BuildVersionCodes.OMr1 ? 0 : Resource.Drawable.ic_content_paste_white_48dp,
                         Order = 1,
                         GroupId = 1,
                         Text = Strings.HomeMenuDayDetails,
@@ -200,7 +200,7 @@ namespace com.weltatro.timetracker10.android
                         ActionMenuItem viewBalance = new ActionMenuItem(Strings.HomeMenuViewBalances, null)
                         {
                             ShowAsAction = ShowAsAction.CollapseActionView,
-                            Icon = (int)Build.VERSION.SdkInt > 27 ? 0 : Resource.Drawable.ic_view_headline_white_48dp,
+                            Icon = Build.VERSION.SdkInt > BuildVersionCodes.OMr1 ? 0 : Resource.Drawable.ic_view_headline_white_48dp,
                             Order = 2,
                             GroupId = 2,
                             Text = Strings.HomeMenuViewBalances,
@@ -218,7 +218,7 @@ namespace com.weltatro.timetracker10.android
                     ActionMenuItem registerAbsence = new ActionMenuItem(Strings.HomeMenuRegisterAbsence, null)
                     {
                         ShowAsAction = ShowAsAction.CollapseActionView,
-                        Icon = (int)Build.VERSION.SdkInt > 27 ? 0 : Resource.Drawable.ic_hotel_white_48dp,
+                        Icon = Build.VERSION.SdkInt > BuildVersionCodes.OMr1 ? 0 : Resource.Drawable.ic_hotel_white_48dp,
                         Order = 3,
                         GroupId = 3,
                         Text = Strings.HomeMenuRegisterAbsence,
@@ -232,7 +232,7 @@ namespace com.weltatro.timetracker10.android
                     ActionMenuItem absence = new ActionMenuItem(Strings.HomeMenuAbsenceRequests, null)
                     {
                         ShowAsAction = ShowAsAction.CollapseActionView,
-                        Icon = (int)Build.VERSION.SdkInt > 27 ? 0 : Resource.Drawable.ic_motorcycle_white_48dp,
+                        Icon = Build.VERSION.SdkInt > BuildVersionCodes.OMr1 ? 0 : Resource.Drawable.ic_motorcycle_white_48dp,
                         Order = 4,
                         GroupId = 4,
                         Text = Strings.HomeMenuAbsenceRequests,
@@ -246,7 +246,7 @@ namespace com.weltatro.timetracker10.android
                     ActionMenuItem viewabsencelimit = new ActionMenuItem(Strings.HomeMenuAbsenceLimits, null)
                     {
                         ShowAsAction = ShowAsAction.CollapseActionView,
-                        Icon = (int)Build.VERSION.SdkInt > 27 ? 0 : Resource.Drawable.ic_rowing_white_48dp,
+                        Icon = Build.VERSION.SdkInt > BuildVersionCodes.OMr1 ? 0 : Resource.Drawable.ic_rowing_white_48dp,
                         Order = 5,
                         GroupId = 5,
                         Text = Strings.HomeMenuAbsenceLimits,
@@ -264,11 +264,11 @@ namespace com.weltatro.timetracker10.android
                         ActionMenuItem confirm = new ActionMenuItem(Strings.HomeMenuConfirm, null)
                         {
                             ShowAsAction = ShowAsAction.CollapseActionView,
-                            Icon = (int)Build.VERSION.SdkInt > 27 ? 0 : Resource.Drawable.ic_star_white_48dp,
+                            Icon = Build.VERSION.SdkInt > BuildVersionCodes.OMr1 ? 0 : Resource.Drawable.ic_star_white_48dp,
                             Order = 6,
                             Text = Strings.HomeMenuConfirm,
                             GroupId = 6,
-                            Enabled = _calendar.VM.SyncState == SynchronizationState.ReadOnly ? false : true,
+                            Enabled = _calendar.VM.SyncState != SynchronizationState.ReadOnly,
                             ShouldTint = true
                         };
                         _menuItemList.Add(confirm);
@@ -279,11 +279,11 @@ namespace com.weltatro.timetracker10.android
                         ActionMenuItem noConfirm = new ActionMenuItem(Strings.HomeMenuRemoveConfirmation, null)
                         {
                             ShowAsAction = ShowAsAction.CollapseActionView,
-                            Icon = (int)Build.VERSION.SdkInt > 27 ? 0 : Resource.Drawable.ic_report_white_48dp,
+                            Icon = Build.VERSION.SdkInt > BuildVersionCodes.OMr1 ? 0 : Resource.Drawable.ic_report_white_48dp,
                             Order = 7,
                             GroupId = 7,
                             Text = Strings.HomeMenuRemoveConfirmation,
-                            Enabled = _calendar.VM.SyncState == SynchronizationState.ReadOnly ? false : true,
+                            Enabled = _calendar.VM.SyncState != SynchronizationState.ReadOnly,
                             ShouldTint = true
                         };
                         _menuItemList.Add(noConfirm);

@@ -63,7 +63,7 @@ namespace com.weltatro.timetracker10.android
 
             // This hooks the global handler right after the logger exists, so later setup failures
             // still get logged.
-            System.AppDomain.CurrentDomain.UnhandledException += new System.UnhandledExceptionEventHandler((s, e) => { logger.HandleUnhandledException(e); });
+            System.AppDomain.CurrentDomain.UnhandledException += (s, e) => { logger.HandleUnhandledException(e); };
             logger.Log("Application Started", MessageType.Info);
 
             var perfLogger = new LoggerPerfLogger(logger);

@@ -31,7 +31,7 @@ namespace TimeTracker.Core.Forms
             Load(request.VM, request.HolidayRequestLine);
             if (request.HolidayRequestLine == null)
             {
-                _dateFrom.Value = _dateTo.Value = ((DateTime)VM.Day).Date;
+                _dateFrom.Value = _dateTo.Value = VM.Day.Date;
             }
             return Task.CompletedTask;
         }

@@ -10,22 +10,13 @@ namespace TimeTracker.Core.Parameters
     /// </summary>
     public class ClockingParameters
     {
-        /// <summary>
-        /// The producers use the long names and the form switches on the short ones; each short
-        /// name stands for its long name.
-        /// </summary>
         public enum ClockingType
         {
             ClockIn,
             ClockOut,
             ClockLunch,
             Absence,
-            EditClockingIntervals,
-            In = ClockIn,
-            Out = ClockOut,
-            Lunch = ClockLunch,
-            Other = Absence,
-            Edit = EditClockingIntervals
+            EditClockingIntervals
         }
 
         public ClockingParameters(DayVM vm) : this(new[] { vm })

@@ -60,7 +60,7 @@ namespace TimeTracker.Core
         /// "08:00 - 12:00", followed by the kind for lunch and absence intervals; an open interval
         /// has no end.
         /// </summary>
-        public string GeTimePersDiaryClockingRowSummary(TimePersDiaryClockingRow row)
+        public string GetTimePersDiaryClockingRowSummary(TimePersDiaryClockingRow row)
         {
             var kind = row.TimeType == ClockingTimeType.Lunch ? " " + Strings.ClockingsLunch
                 : row.TimeType == ClockingTimeType.Absence ? string.Format(" {0} {1}", Strings.ClockingsAbsence, row.AbsenceType) : "";

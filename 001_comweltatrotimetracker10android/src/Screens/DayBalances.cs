@@ -141,7 +141,7 @@ namespace com.weltatro.timetracker10.android.Screens
             // swipe does nothing.
             var day = direction == SwipeDirection.Right ? VM.Parent.GetNextDay(VM.Day) : VM.Parent.GetPreviousDay(VM.Day);
             
-            if (day != default(CalendarDay))                
+            if (day != null)                
             {
                 // The day change and rebind run inside the 200 ms transition callback, so the
                 // content swaps while it is off-screen.

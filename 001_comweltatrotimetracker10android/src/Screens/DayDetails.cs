@@ -63,8 +63,7 @@ namespace com.weltatro.timetracker10.android.Screens
 
         public static DayDetails NewInstance(DayVM vm)
         {
-            var frag = new DayDetails(vm);
-            return frag;
+            return new DayDetails(vm);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -82,7 +82,7 @@ namespace com.weltatro.timetracker10.android.Screens
 		{
 			get
 			{
-				return new Color(ContextCompat.GetColor(global::Android.App.Application.Context, Resource.Color.umaCommonBlueColor));
+				return new Color(ContextCompat.GetColor(Android.App.Application.Context, Resource.Color.umaCommonBlueColor));
 			}
 		}
 
@@ -101,7 +101,7 @@ namespace com.weltatro.timetracker10.android.Screens
 
 			((TextView)headerView.FindViewById(Resource.Id.umaAppNameTextView)).Text = TimeTracker.Localisation.Resources.TimeTracker;
 
-			((TextView)headerView.FindViewById(Resource.Id.umaAppVersionTextView)).Text = global::Android.App.Application.Context.PackageManager.GetPackageInfo(global::Android.App.Application.Context.PackageName, 0).VersionName;
+			((TextView)headerView.FindViewById(Resource.Id.umaAppVersionTextView)).Text = Android.App.Application.Context.PackageManager.GetPackageInfo(Android.App.Application.Context.PackageName, 0).VersionName;
 
 			var iconView = (ImageView)headerView.FindViewById(Resource.Id.umaAppIconImageView);
 			iconView.SetImageResource(Resource.Drawable.TT_AppIcon);

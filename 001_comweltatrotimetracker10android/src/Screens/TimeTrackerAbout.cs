@@ -1,6 +1,6 @@
 namespace com.weltatro.timetracker10.android.Screens
 {
-    using global::Android.App;
+    using Android.App;
     using Weltador.Uma.Framework.UI.Activities;
     using com.weltatro.timetracker10.android;
     using TimeTracker.Localisation;

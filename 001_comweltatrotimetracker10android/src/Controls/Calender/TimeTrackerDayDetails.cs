@@ -442,7 +442,7 @@ namespace com.weltatro.timetracker10.android.Controls.Calender
                         {
                             VM = VM.DayVm.Parent,
                             DataRow = clockingRow,
-                            TextLable = VM.GeTimePersDiaryClockingRowSummary(clockingRow),
+                            TextLable = VM.GetTimePersDiaryClockingRowSummary(clockingRow),
                             TextSize = 15f,
                             Payload = clockingRow,
                             ShowValue = false,

@@ -78,19 +78,19 @@ namespace com.weltatro.timetracker10.android.Screens.Forms
         {
             switch (parameters.Type)
             {
-                case ClockingParameters.ClockingType.In:
+                case ClockingParameters.ClockingType.ClockIn:
                     this.Title = TimeTracker.Localisation.Resources.ClockingsIn;
                     break;
-                case ClockingParameters.ClockingType.Out:
+                case ClockingParameters.ClockingType.ClockOut:
                     this.Title = TimeTracker.Localisation.Resources.ClockingsOut;
                     break;
-                case ClockingParameters.ClockingType.Lunch:
+                case ClockingParameters.ClockingType.ClockLunch:
                     this.Title = TimeTracker.Localisation.Resources.ClockingsLunch;
                     break;
-                case ClockingParameters.ClockingType.Other:
+                case ClockingParameters.ClockingType.Absence:
                     this.Title = TimeTracker.Localisation.Resources.ClockingsAbsence;
                     break;
-                case ClockingParameters.ClockingType.Edit:
+                case ClockingParameters.ClockingType.EditClockingIntervals:
                     this.Title = TimeTracker.Localisation.Resources.ClockingsEdit;
                     break;
                 default:

@@ -70,7 +70,7 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
             }
 
             //Set the default sorting
-            Items.Sort = new Comparison<AbsenceRequestSummary>((x, y) => -1 * Comparer<DateTime?>.Default.Compare(x.HolidayRequestTransaction.DateFrom, y.HolidayRequestTransaction.DateFrom));
+            Items.Sort = (x, y) => -1 * Comparer<DateTime?>.Default.Compare(x.HolidayRequestTransaction.DateFrom, y.HolidayRequestTransaction.DateFrom);
         }
 
         protected override void OnStart()
@@ -115,9 +115,9 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
                 ProgressBar.Visibility = ViewStates.Visible;
                 // The insertion order here is by RowId; the display order comes from Items.Sort,
                 // which puts the latest DateFrom first.
-                foreach (var i in _vm.HolidayRequests.OrderBy(i => i.RowId))
+                foreach (var holidayRequest in _vm.HolidayRequests.OrderBy(i => i.RowId))
                 {
-                    Items.Add(new AbsenceRequestSummary(i));
+                    Items.Add(new AbsenceRequestSummary(holidayRequest));
                 }
                 ProgressBar.Visibility = ViewStates.Gone;
             }
@@ -176,8 +176,7 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            int menuItemId = item.Order;
-            switch (menuItemId)
+            switch (item.Order)
             {
                 case 1:
                     // The next screen reads its input from Global.AbsenceRequestParamGlobal;

@@ -70,13 +70,13 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
             _gestureOverlayView = new GestureOverlayView(this);
             _gestureOverlayView.GestureVisible = false;
             _gestureOverlayView.GesturePerformed += GestureOverlayViewOnGesturePerformed;
-            _gestureOverlayView.LayoutParameters = new ViewGroup.LayoutParams(-1, -1);
+            _gestureOverlayView.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
 
             _listView = FindViewById<NestedScrollingListView>(Resource.Id.Details);
             _containerView = (ViewGroup)_listView.Parent;
 
             // The list is moved inside the gesture overlay so swipes over the rows reach the
-            // overlay; -1, -1 makes the overlay fill its parent.
+            // overlay; MatchParent makes the overlay fill its parent.
             _containerView.RemoveView(_listView);
             _gestureOverlayView.AddView(_listView);
             _containerView.AddView(_gestureOverlayView);
@@ -93,7 +93,7 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
             _vm = Global.VM;
 
             //Set the default sorting
-            Items.Sort = new Comparison<ProjectHoursSummary>((x, y) => Comparer<long>.Default.Compare(x.ProjectTransaction.RowId, y.ProjectTransaction.RowId));
+            Items.Sort = (x, y) => Comparer<long>.Default.Compare(x.ProjectTransaction.RowId, y.ProjectTransaction.RowId);
         }
 
         protected override void OnStart()
@@ -129,9 +129,9 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
                 ProgressBar.Visibility = ViewStates.Visible;
                 // The display order comes from Items.Sort, which is ascending by RowId, so it
                 // matches this loop.
-                foreach (var i in _vm.ProjectTransactions.OrderBy(i => i.RowId))
+                foreach (var projectTransaction in _vm.ProjectTransactions.OrderBy(i => i.RowId))
                 {
-                    Items.Add(new ProjectHoursSummary(i));
+                    Items.Add(new ProjectHoursSummary(projectTransaction));
                 }
                 ProgressBar.Visibility = ViewStates.Gone;
             }
@@ -164,7 +164,7 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
                     // set again below for every reuse.
                     var content = new Controls.NullableDoubleLabel(parent.Context)
                     {
-                        LayoutParameters = new ViewGroup.LayoutParams(-1, -1),
+                        LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent),
                         Value = item.ProjectTransaction.InternalQuantity,
                         TextSize = 12,
                         CircleColor = Colors.WeltadorGreen.AsDroidColor(),
@@ -195,8 +195,7 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            int menuItemId = item.Order;
-            switch (menuItemId)
+            switch (item.Order)
             {
                 case 1:
                     // A null ProjectHoursLine opens the edit screen for a new entry on the current
@@ -235,11 +234,10 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
 
         private void SwipeToDay(SwipeDirection direction)
         {
-            // Assumes _vm.Parent is a CalendarVM. A null result means there is no adjacent day,
-            // and then nothing happens.
+            // A null result means there is no adjacent day, and then nothing happens.
             var day = direction == SwipeDirection.Right
-                ? ((CalendarVM)_vm.Parent).GetNextDay(_vm.Day)
-                : ((CalendarVM)_vm.Parent).GetPreviousDay(_vm.Day);
+                ? _vm.Parent.GetNextDay(_vm.Day)
+                : _vm.Parent.GetPreviousDay(_vm.Day);
 
             if (day != null)
                 _listView.ActionBehindSwipeTransition(direction, 200, () =>

@@ -258,8 +258,7 @@ namespace com.weltatro.timetracker10.android.Screens.SummaryList
 
             Prediction selectedGesture = matchingGestures.FirstOrDefault();
             if (selectedGesture is null) return;
-            string name = selectedGesture.Name;
-            switch (name)
+            switch (selectedGesture.Name)
             {
                 // A right swipe moves to the previous day and a left swipe to the next, so the
                 // content follows the finger.
