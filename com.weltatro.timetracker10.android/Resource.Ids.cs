@@ -4,7 +4,7 @@ namespace com.weltatro.timetracker10.android
 {
     /// <summary>
     /// The resource ids the app's code names that the generated designer files lack, and the
-    /// Styleable fields whose values Resource.2.designer.cs assigns.
+    /// Styleable fields whose values Resource.Styleable.designer.cs assigns.
     /// </summary>
     public partial class Resource
     {
@@ -194,7 +194,7 @@ namespace com.weltatro.timetracker10.android
         }
 
         /// <summary>
-        /// Attribute arrays; Resource.2.designer.cs assigns them in its static constructor.
+        /// Attribute arrays; Resource.Styleable.designer.cs assigns them in its static constructor.
         /// </summary>
         public partial class Styleable
         {
